@@ -138,11 +138,11 @@ namespace Microsoft.WindowsMobile.SharedSource.Bluetooth
     {
         /// <summary>The 8 address bytes, least significant first.</summary>
         public byte[] Address;
-        public string Name;
+        public string DeviceName;
 
         public override string ToString()
         {
-            return Name;
+            return DeviceName;
         }
     }
 }
@@ -158,7 +158,8 @@ namespace datalogic.bluetooth
     /// </summary>
     public class Bluetooth : IDisposable
     {
-        bool fRadioOn;
+        // The device has one radio, whichever object switches it.
+        static bool fRadioOn;
         bool fConnected;
 
         public void RadioOn()
@@ -187,7 +188,7 @@ namespace datalogic.bluetooth
                     ulong Address = Convert.ToUInt64(Parts[0].Replace(":", ""), 16);
                     BluetoothDevice Device = new BluetoothDevice();
                     Device.Address = BitConverter.GetBytes(Address);
-                    Device.Name = Parts.Length > 1 ? Parts[1].Trim() : Parts[0];
+                    Device.DeviceName = Parts.Length > 1 ? Parts[1].Trim() : Parts[0];
                     Devices.Add(Device);
                 }
                 return Devices;
@@ -217,7 +218,7 @@ namespace datalogic.bluetooth
 
         public void Dispose()
         {
-            RadioOff();
+            fConnected = false;
         }
     }
 }

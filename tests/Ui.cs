@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -65,9 +67,134 @@ namespace PeldaLor.Tests
             Pump(0.1);
         }
 
+        [DllImport("libc.so.6")]
+        static extern int dup(int Fd);
+        [DllImport("libc.so.6")]
+        static extern int dup2(int Fd, int Fd2);
+        [DllImport("libc.so.6")]
+        static extern int close(int Fd);
+        [DllImport("libc.so.6")]
+        static extern int open(string Path, int Flags, int Mode);
+
+        /// <summary>
+        /// What the native stand-ins print while Act runs.
+        /// </summary>
+        public static string NativeOutput(Action Act)
+        {
+            string FileName = Path.GetTempFileName();
+            int Saved = dup(1);
+            int Fd = open(FileName, 0x241, 0x1A4);
+            dup2(Fd, 1);
+            close(Fd);
+            try
+            {
+                Act();
+            }
+            finally
+            {
+                dup2(Saved, 1);
+                close(Saved);
+            }
+            return File.ReadAllText(FileName);
+        }
+
         public static T Control<T>(Form TheForm, string Name) where T : Control
         {
             return (T)TheForm.Controls.Find(Name, true)[0];
+        }
+    }
+
+    /// <summary>
+    /// Answers, in order, the dialogs that a job opens while a test waits on it: a message box
+    /// with a DialogResult (its text is kept in Messages), any other form with an action. After
+    /// 30 seconds it closes every open form, so a test that is not answered fails rather than
+    /// hangs.
+    /// </summary>
+    public class Dialogs : IDisposable
+    {
+        class Step
+        {
+            public Func<Form, bool> Matches;
+            public Action<Form> Run;
+        }
+
+        readonly Timer fTimer = new Timer();
+        readonly Queue<Step> fSteps = new Queue<Step>();
+        readonly Stopwatch fWatch = Stopwatch.StartNew();
+        public readonly List<string> Messages = new List<string>();
+        public bool TimedOut;
+
+        public Dialogs()
+        {
+            fTimer.Interval = 50;
+            fTimer.Tick += Tick;
+            fTimer.Start();
+        }
+
+        static bool IsMessageBox(Form TheForm)
+        {
+            return TheForm.GetType().Name == "MessageBoxForm";
+        }
+
+        public Dialogs Answer(DialogResult Result)
+        {
+            fSteps.Enqueue(new Step
+            {
+                Matches = IsMessageBox,
+                Run = TheForm =>
+                {
+                    FieldInfo Text = TheForm.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Messages.Add(Text == null ? TheForm.Text : (string)Text.GetValue(TheForm));
+                    TheForm.DialogResult = Result;
+                }
+            });
+            return this;
+        }
+
+        public Dialogs On<T>(Action<T> Act) where T : Form
+        {
+            fSteps.Enqueue(new Step
+            {
+                Matches = TheForm => TheForm is T && TheForm.Visible,
+                Run = TheForm =>
+                {
+                    Ui.Pump(0.2);
+                    Act((T)TheForm);
+                }
+            });
+            return this;
+        }
+
+        public bool Done
+        {
+            get { return fSteps.Count == 0; }
+        }
+
+        /// <summary>
+        /// The step is taken off before it runs, so a dialog it opens meets the next step.
+        /// </summary>
+        void Tick(object Sender, EventArgs e)
+        {
+            if (fWatch.Elapsed.TotalSeconds > 30)
+            {
+                TimedOut = true;
+                fTimer.Stop();
+                for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+                    Application.OpenForms[i].Close();
+                return;
+            }
+            if (fSteps.Count == 0 || Application.OpenForms.Count == 0)
+                return;
+            Form Top = Application.OpenForms[Application.OpenForms.Count - 1];
+            if (!fSteps.Peek().Matches(Top))
+                return;
+            fSteps.Dequeue().Run(Top);
+        }
+
+        public void Dispose()
+        {
+            fTimer.Dispose();
+            Assert.False(TimedOut, "a dialog was left unanswered: " + string.Join(" | ", Messages));
         }
     }
 }
