@@ -33,11 +33,17 @@ static KeySym VirtualKeyToKeySym(unsigned char vk)
 {
     if (vk >= '0' && vk <= '9') return XK_0 + (vk - '0');
     if (vk >= 'A' && vk <= 'Z') return XK_a + (vk - 'A');
+    if (vk >= 0x70 && vk <= 0x7B) return XK_F1 + (vk - 0x70);
     switch (vk) {
     case 0x6E: return XK_period;  /* VK_DECIMAL */
     case 0xBD: return XK_minus;   /* VK_OEM_MINUS */
     case 0x0D: return XK_Return;
     case 0x08: return XK_BackSpace;
+    case 0x1B: return XK_Escape;
+    case 0x25: return XK_Left;
+    case 0x26: return XK_Up;
+    case 0x27: return XK_Right;
+    case 0x28: return XK_Down;
     default:   return NoSymbol;
     }
 }

@@ -98,6 +98,20 @@ namespace PeldaLor.Tests
             return File.ReadAllText(FileName);
         }
 
+        /// <summary>
+        /// Presses one key of the keypad (F1, F4, Escape, the arrows) on the form.
+        /// </summary>
+        public static void Press(Form TheForm, Keys Key)
+        {
+            IntPtr Display = XOpenDisplay(IntPtr.Zero);
+            XSetInputFocus(Display, TheForm.Handle, 1, IntPtr.Zero);
+            XCloseDisplay(Display);
+            Pump(0.1);
+            keybd_event((byte)Key, 0, 0, UIntPtr.Zero);
+            keybd_event((byte)Key, 0, 2, UIntPtr.Zero);
+            Pump(0.2);
+        }
+
         public static T Control<T>(Form TheForm, string Name) where T : Control
         {
             return (T)TheForm.Controls.Find(Name, true)[0];

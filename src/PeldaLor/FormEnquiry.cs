@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using MelvoVia;
 using System.Data.SqlServerCe;
 using Microsoft.WindowsCE.Forms;
 
@@ -676,7 +675,7 @@ namespace PeldaLor
             EnqPLUFile = TheEnqPLUFile;
             EnqUserFile = TheEnqUserFile;
 
-            BLXMLIniFile IniFile = new BLXMLIniFile("\\Backup\\BrataNia\\", "PeldaLor");
+            BLXMLIniFile IniFile = new BLXMLIniFile("\\Backup\\BLData\\", "PeldaLor");
 
             fStripLeadingZeros = IniFile.GetSetting("General", "StripLeadingZeros", false);
             fDisplayItemDetails = IniFile.GetSetting("General", "DisplayItemDetails", false);

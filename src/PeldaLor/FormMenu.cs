@@ -185,6 +185,11 @@ namespace PeldaLor
 
 		private void DoMenuItem1()
 		{
+			RenroVik.FormMenuInventory fdc = new RenroVik.FormMenuInventory();
+			fdc.ShowDialog();
+			fdc.Dispose();
+
+			DeviceSpecific.KeyboardAlphaModeOff();
 		}
 
 		private void DoMenuItem2()

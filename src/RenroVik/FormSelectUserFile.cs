@@ -172,6 +172,8 @@ namespace RenroVik
 
             // Get list of files
             FileList = Directory.GetFiles(@"\Backup\BrataNia\", Prefix + "*" + Suffix);
+            // Listed as \Backup\BrataNia\name, the form GetNewUserFilename builds and the identifier is stripped from.
+            FileList = Array.ConvertAll(FileList, f => @"\Backup\BrataNia\" + Path.GetFileName(f));
 
             // Check whether any files exist
             if (FileList.Length == 0)
