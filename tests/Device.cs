@@ -24,6 +24,9 @@ namespace PeldaLor.Tests
 
         public static void Reset()
         {
+            // A form that a failed test left open would take the next test's scans.
+            for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+                Application.OpenForms[i].Close();
             foreach (string Folder in new[] { DataPath, UserPath })
             {
                 if (Directory.Exists(Local(Folder)))

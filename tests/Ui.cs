@@ -47,16 +47,34 @@ namespace PeldaLor.Tests
         [DllImport("libcoredll.so")]
         static extern void keybd_event(byte bVk, byte bScan, uint dwFlags, UIntPtr dwExtraInfo);
 
+        [DllImport("libX11.so.6")]
+        static extern IntPtr XDefaultRootWindow(IntPtr Display);
+        [DllImport("libX11.so.6")]
+        static extern int XWarpPointer(IntPtr Display, IntPtr Src, IntPtr Dest, int SrcX, int SrcY, uint SrcWidth, uint SrcHeight, int DestX, int DestY);
+
         /// <summary>
-        /// Types on the keypad into the form, which gets the X input focus first (Xvfb has no
-        /// window manager to give it): digits, capital letters, '.', '-' and Enter ('\r').
+        /// Xvfb has no window manager to give the focus, so the keys go where the pointer is (as
+        /// with a finger on the device): over the middle of the form's focused control.
+        /// </summary>
+        static void Focus(Form TheForm)
+        {
+            Control Focused = TheForm;
+            while (Focused is ContainerControl && ((ContainerControl)Focused).ActiveControl != null)
+                Focused = ((ContainerControl)Focused).ActiveControl;
+            System.Drawing.Point Middle = Focused.PointToScreen(new System.Drawing.Point(Focused.Width / 2, Focused.Height / 2));
+            IntPtr Display = XOpenDisplay(IntPtr.Zero);
+            XWarpPointer(Display, IntPtr.Zero, XDefaultRootWindow(Display), 0, 0, 0, 0, Middle.X, Middle.Y);
+            XSetInputFocus(Display, (IntPtr)1, 1, IntPtr.Zero);
+            XCloseDisplay(Display);
+            Pump(0.1);
+        }
+
+        /// <summary>
+        /// Types on the keypad into the form, : digits, capital letters, '.', '-' and Enter ('\r').
         /// </summary>
         public static void Type(Form TheForm, string Keys)
         {
-            IntPtr Display = XOpenDisplay(IntPtr.Zero);
-            XSetInputFocus(Display, TheForm.Handle, 1, IntPtr.Zero);
-            XCloseDisplay(Display);
-            Pump(0.1);
+            Focus(TheForm);
             foreach (char Key in Keys)
             {
                 byte Vk = Key == '.' ? (byte)0x6E : Key == '-' ? (byte)0xBD : (byte)Char.ToUpper(Key);
@@ -103,10 +121,7 @@ namespace PeldaLor.Tests
         /// </summary>
         public static void Press(Form TheForm, Keys Key)
         {
-            IntPtr Display = XOpenDisplay(IntPtr.Zero);
-            XSetInputFocus(Display, TheForm.Handle, 1, IntPtr.Zero);
-            XCloseDisplay(Display);
-            Pump(0.1);
+            Focus(TheForm);
             keybd_event((byte)Key, 0, 0, UIntPtr.Zero);
             keybd_event((byte)Key, 0, 2, UIntPtr.Zero);
             Pump(0.2);
@@ -134,6 +149,7 @@ namespace PeldaLor.Tests
 
         readonly Timer fTimer = new Timer();
         readonly Queue<Step> fSteps = new Queue<Step>();
+        readonly List<Form> fHandled = new List<Form>();
         readonly Stopwatch fWatch = Stopwatch.StartNew();
         public readonly List<string> Messages = new List<string>();
         public bool TimedOut;
@@ -185,7 +201,8 @@ namespace PeldaLor.Tests
         }
 
         /// <summary>
-        /// The step is taken off before it runs, so a dialog it opens meets the next step.
+        /// The step is taken off before it runs, so a dialog it opens meets the next step; each
+        /// form is answered once.
         /// </summary>
         void Tick(object Sender, EventArgs e)
         {
@@ -200,9 +217,13 @@ namespace PeldaLor.Tests
             if (fSteps.Count == 0 || Application.OpenForms.Count == 0)
                 return;
             Form Top = Application.OpenForms[Application.OpenForms.Count - 1];
-            if (!fSteps.Peek().Matches(Top))
+            if (fHandled.Contains(Top) || !fSteps.Peek().Matches(Top))
                 return;
-            fSteps.Dequeue().Run(Top);
+            fHandled.Add(Top);
+            Step Next = fSteps.Dequeue();
+            // Run from the message loop, not from inside this tick, so that a dialog the step
+            // opens still gets ticks.
+            Top.BeginInvoke((MethodInvoker)delegate { Next.Run(Top); });
         }
 
         public void Dispose()

@@ -1056,14 +1056,20 @@ namespace PeldaLor
     // Printing Routines
     private void CreateReceipt(bool IsDuplicate)
     {
-      string RecString, TempStr;
-
       if (!this.FUseBluetoothPrinter)
         return;
 
-      TheReceipt = new Receipt();
+      TheReceipt = CreateReceipt(CurrSalesTxn, lanveTraDownloadCEDB, FReceiptHeaderText, IsDuplicate);
+    } //CreateReceipt
+
+    // Shared with FormViewSales, which reprints a saved sale as a duplicate.
+    internal static Receipt CreateReceipt(SalesTransaction CurrSalesTxn, LanveTraDownloadCEDB lanveTraDownloadCEDB, string FReceiptHeaderText, bool IsDuplicate)
+    {
+      string RecString, TempStr;
+
+      Receipt TheReceipt = new Receipt();
       // Need to do the db queries here for names, while still in db open etc
-      TheReceipt.AddCBMBoldText(this.FReceiptHeaderText);
+      TheReceipt.AddCBMBoldText(FReceiptHeaderText);
       // Duplicate Text is optional
       if (IsDuplicate)
       { TheReceipt.Add("************** DUPLICATE RECEIPT ***************"); }
@@ -1079,9 +1085,9 @@ namespace PeldaLor
       TheReceipt.Add(RecString);
       RecString = string.Format("Inv Nb {0,-20}", CurrSalesTxn.ItemSaleMasterRec.SaleMast_InvoiceNumber);
       TheReceipt.Add(RecString);
-      this.lanveTraDownloadCEDB.GetEmployeeNameByUID(CurrSalesTxn.ItemSaleMasterRec.SaleMast_EmpUID, out TempStr);
+      lanveTraDownloadCEDB.GetEmployeeNameByUID(CurrSalesTxn.ItemSaleMasterRec.SaleMast_EmpUID, out TempStr);
       TheReceipt.Add("Served by " + TempStr);
-      this.lanveTraDownloadCEDB.GetCustomerNameByUID(CurrSalesTxn.ItemSaleMasterRec.SaleMast_CustUID, out TempStr);
+      lanveTraDownloadCEDB.GetCustomerNameByUID(CurrSalesTxn.ItemSaleMasterRec.SaleMast_CustUID, out TempStr);
       TheReceipt.Add("Customer  " + TempStr);
       TheReceipt.Add("");
 
@@ -1103,11 +1109,11 @@ namespace PeldaLor
       } // foreach
       TheReceipt.Add("");
       // Receipt totals are always shown tax inclusive, whatever the Tax Inc checkbox says.
-      RecString = string.Format("Subtot                           {0,15}", this.CurrSalesTxn.GetSubTotalStr(true, true));
+      RecString = string.Format("Subtot                           {0,15}", CurrSalesTxn.GetSubTotalStr(true, true));
       TheReceipt.Add(RecString);
-      RecString = string.Format("Freight                          {0,15}", this.CurrSalesTxn.GetFreightPriceStr(true, true));
+      RecString = string.Format("Freight                          {0,15}", CurrSalesTxn.GetFreightPriceStr(true, true));
       TheReceipt.Add(RecString);
-      RecString = string.Format("Total                            {0,15}", this.CurrSalesTxn.GetTotalStr(true));
+      RecString = string.Format("Total                            {0,15}", CurrSalesTxn.GetTotalStr(true));
       TheReceipt.AddCBMBoldText(RecString);
       foreach (SalesTransaction.CustomerPaymentMemRecord CustPayRec in CurrSalesTxn.CustPaymentList)
       {
@@ -1116,10 +1122,10 @@ namespace PeldaLor
       } // foreach
       // The tax line is printed only when the subtotal actually contains tax, that is when
       // inclusive minus exclusive is greater than zero.
-      if (this.CurrSalesTxn.ItemSaleMasterRec.SaleMast_SubTotalInc - this.CurrSalesTxn.ItemSaleMasterRec.SaleMast_SubTotalEx > 0)
+      if (CurrSalesTxn.ItemSaleMasterRec.SaleMast_SubTotalInc - CurrSalesTxn.ItemSaleMasterRec.SaleMast_SubTotalEx > 0)
       {
         RecString = string.Format("Total includes GST                 {0,13:C}",
-          this.CurrSalesTxn.ItemSaleMasterRec.SaleMast_TotalInc - this.CurrSalesTxn.ItemSaleMasterRec.SaleMast_TotalEx);
+          CurrSalesTxn.ItemSaleMasterRec.SaleMast_TotalInc - CurrSalesTxn.ItemSaleMasterRec.SaleMast_TotalEx);
         TheReceipt.Add(RecString);
       } // if
       TheReceipt.AddLine();
@@ -1128,6 +1134,7 @@ namespace PeldaLor
       TheReceipt.Add("");
       TheReceipt.Add("");
       TheReceipt.Add("");
+      return TheReceipt;
     } //CreateReceipt
 
     private void PrintReceipt()
@@ -1135,6 +1142,11 @@ namespace PeldaLor
       if (!this.FUseBluetoothPrinter)
         return;
 
+      PrintReceipt(TheReceipt);
+    } // PrintReceipt
+
+    internal static void PrintReceipt(Receipt TheReceipt)
+    {
       bool Finished = false;
 
       while (!Finished)

@@ -194,6 +194,11 @@ namespace PeldaLor
 
 		private void DoMenuItem2()
 		{
+			FormMenuSales fdc = new FormMenuSales();
+			fdc.ShowDialog();
+			fdc.Dispose();
+
+			DeviceSpecific.KeyboardAlphaModeOff();
 		}
 
 		private void DoMenuItem3()
