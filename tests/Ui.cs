@@ -70,7 +70,7 @@ namespace PeldaLor.Tests
         }
 
         /// <summary>
-        /// Types on the keypad into the form, : digits, capital letters, '.', '-' and Enter ('\r').
+        /// Types on the keypad into the form: digits, capital letters, '.', '-' and Enter ('\r').
         /// </summary>
         public static void Type(Form TheForm, string Keys)
         {

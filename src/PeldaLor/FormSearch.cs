@@ -128,6 +128,7 @@ namespace PeldaLor
 			this.MinimizeBox = false;
 			this.Name = "FormSearch";
 			this.Text = "Search";
+			this.Closed += new System.EventHandler(this.FormSearch_Closed);
 			this.Load += new System.EventHandler(this.FormSearch_Load);
 			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormSearch_KeyDown);
 			this.panel1.ResumeLayout(false);
@@ -138,6 +139,8 @@ namespace PeldaLor
 		private bool FDefaultNumeric = true;
 		private string FSearchedText = null;
 		private DataSet FResults = new DataSet();
+		private LanveTraDownloadCEDB FDownload = new LanveTraDownloadCEDB(@"\Backup\BLData\", "LanveTra_Download.sdf", "barcode");
+		private bool FDownloadOpen = false;
 		protected DataRow ChosenRow;
 
 		public Guid SearchResultGuid = Guid.Empty;
@@ -179,18 +182,24 @@ namespace PeldaLor
 			{
 				DeviceSpecific.KeyboardAlphaModeOn();
 			}
+			// Opened once for the searches this screen makes, one a key press with SearchOnKeyPress.
+			FDownloadOpen = FDownload.Open();
 			textBoxSearch.Text = "";
 			textBoxSearch.Focus();
 		}
 
+		private void FormSearch_Closed(object sender, EventArgs e)
+		{
+			FDownload.Close();
+		}
+
 		private void DoSearch()
 		{
-			LanveTraDownloadCEDB Download = new LanveTraDownloadCEDB(@"\Backup\BLData\", "LanveTra_Download.sdf", "barcode");
 			listBoxResults.Items.Clear();
 			FSearchedText = textBoxSearch.Text;
-			if (!Download.Open())
+			if (!FDownloadOpen)
 				return;
-			if (Download.GenericSearch(FSearchedText, TableName, FieldNames, ref FResults))
+			if (FDownload.GenericSearch(FSearchedText, TableName, FieldNames, ref FResults))
 			{
 				foreach (DataRow Row in FResults.Tables["Results"].Rows)
 				{
@@ -206,7 +215,6 @@ namespace PeldaLor
 					FResults = new DataSet();
 				labelMessage.Text = "Nothing found";
 			}
-			Download.Close();
 		}
 
 		private void DoOK()
