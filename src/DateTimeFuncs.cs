@@ -180,9 +180,7 @@ public class DateTimeFuncs
 			SYSTEMTIME st = new SYSTEMTIME();
 			st.FromDateTime(newtime);
 
-			SetLocalTime(ref st);
-
-			return true;
+			return SetLocalTime(ref st);
 		}
 		catch
 		{

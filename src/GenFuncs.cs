@@ -120,6 +120,11 @@ public static class GenFuncs
             JustFile = PathAndFileName.Substring(SlashLoc + 1, PathAndFileName.Length - JustPath.Length);
             string[] FileList;
 
+            // A missing folder, or none given, holds no match either.
+            if(!Directory.Exists(JustPath))
+            {
+                return true;
+            }
             FileList = Directory.GetFiles(JustPath, JustFile);
             // No match counts as success, so WarnIfDoesntExist never fires for an empty pattern.
             if(FileList.Length == 0)

@@ -31,11 +31,12 @@ public class ParamsFile {
 		return false;
 	    }
 	    try {
-		fsParams = File.Open(ParamsFilename,FileMode.Open,FileAccess.Read);
+		fsParams = File.Open(ParamsFilename,FileMode.Open,FileAccess.ReadWrite);
 		// Integer division drops any trailing partial record, so a 400-byte file holds two whole
 		// records.
 		RecordCount = fsParams.Length / (long)PARAMSRECLEN;
 		if(RecordCount <= 0) {
+		    fsParams.Close();
 		    MessageBox.Show("Params File is Empty","Error",MessageBoxButtons.OK,MessageBoxIcon.Exclamation,MessageBoxDefaultButton.Button1);
 		    return false;
 		}

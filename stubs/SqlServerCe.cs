@@ -2,8 +2,8 @@
 // work on to SQLite through Mono.Data.Sqlite, with only the members the project calls. The .sdf
 // files are SQLite files: they have no password, so the PWD in a connection string is not used.
 // The SQL the project sends is turned into SQLite's dialect (IDENTITY columns, ALTER TABLE ... ADD
-// CONSTRAINT ... PRIMARY KEY, @@IDENTITY, bit compared with 'True'/'False'), and values come back
-// typed as SQL Server Compact types them.
+// CONSTRAINT ... PRIMARY KEY, @@IDENTITY, bit compared with 'True'/'False', nvarchar(n) lengths),
+// and values come back typed as SQL Server Compact types them.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -25,6 +25,7 @@ namespace System.Data.SqlServerCe
         static readonly Regex Identity = new Regex(@"(\[?\w+\]?)\s+int\s+(NOT\s+NULL\s+)?IDENTITY\s*\(\s*1\s*,\s*1\s*\)(\s+NOT\s+NULL)?", RegexOptions.IgnoreCase);
         static readonly Regex AddPrimaryKey = new Regex(@"^\s*ALTER\s+TABLE\s+(\S+)\s+ADD\s+CONSTRAINT\s+(\S+)\s+PRIMARY\s+KEY\s*(\(.*\))\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         static readonly Regex BitLiteral = new Regex(@"'(true|false)'", RegexOptions.IgnoreCase);
+        static readonly Regex SizedText = new Regex(@"(\[\w+\])\s+nvarchar\s*\(\s*(\d+)\s*\)", RegexOptions.IgnoreCase);
 
         /// <summary>
         /// Rewrites one SQL Server Compact statement into SQLite's dialect.
@@ -36,6 +37,8 @@ namespace System.Data.SqlServerCe
             // SQLite can't add a key to a table; a unique index keeps the same rule.
             Sql = AddPrimaryKey.Replace(Sql, "CREATE UNIQUE INDEX $2 ON $1 $3");
             Sql = Sql.Replace("@@IDENTITY", "last_insert_rowid()");
+            // SQL Server Compact refuses text longer than its nvarchar column; SQLite needs a check.
+            Sql = SizedText.Replace(Sql, "$0 CHECK (length($1) <= $2)");
             // A bit column holds 1 or 0; SQL Server Compact also takes 'True' and 'False'.
             return BitLiteral.Replace(Sql, m => m.Groups[1].Value.ToLowerInvariant() == "true" ? "1" : "0");
         }
@@ -263,7 +266,11 @@ namespace System.Data.SqlServerCe
             SqliteCommand Command = Connection.fConnection.CreateCommand();
             Command.CommandText = SqlCeDialect.ToSqlite(CommandText);
             foreach (SqlCeParameter Parameter in Parameters)
-                Command.Parameters.Add(new SqliteParameter("@" + Parameter.ParameterName.TrimStart('@'), SqlCeDialect.ToSqliteValue(Parameter.Value)));
+            {
+                // A sized text parameter sends only its first Size characters.
+                object Value = (Parameter.Value is string && Parameter.Size > 0 && ((string)Parameter.Value).Length > Parameter.Size) ? ((string)Parameter.Value).Substring(0, Parameter.Size) : Parameter.Value;
+                Command.Parameters.Add(new SqliteParameter("@" + Parameter.ParameterName.TrimStart('@'), SqlCeDialect.ToSqliteValue(Value)));
+            }
             return Command;
         }
 
@@ -371,7 +378,7 @@ namespace System.Data.SqlServerCe
         public void Dispose() { }
     }
 
-    public class SqlCeEngine
+    public class SqlCeEngine : IDisposable
     {
         private string fConnectionString;
 
@@ -401,5 +408,7 @@ namespace System.Data.SqlServerCe
                 throw SqlCeDialect.Wrap(e);
             }
         }
+
+        public void Dispose() { }
     }
 }

@@ -624,6 +624,7 @@ namespace PeldaLor
             this.buttonPlusMinus.TabIndex = 89;
             this.buttonPlusMinus.TabStop = false;
             this.buttonPlusMinus.Text = "F2  +/-";
+            this.buttonPlusMinus.Click += new System.EventHandler(this.buttonPlusMinus_Click);
             // 
             // FormEnquiry
             // 
@@ -915,9 +916,9 @@ namespace PeldaLor
                     textBoxBarcode.Text = "";
                     textBoxBarcode.Focus();
                     
-                    // ClearAll enables delete even before any record is shown. DisplayItemDetails
-                    // later turns it off for deleted records.
-                    buttonDelete.Enabled = true;
+                    // ClearAll disables delete until a record is shown. DisplayItemDetails then
+                    // enables it for records that are not deleted.
+                    buttonDelete.Enabled = false;
                     break;
 
                 case FormStates.ItemFoundAskBarcode:
@@ -1187,9 +1188,11 @@ namespace PeldaLor
         {
             if (e.KeyCode == Keys.F1)
             {
-                // F1 opens quantity entry even when the Change Qty button is hidden or disabled,
-                // for example on a deleted record or when nothing is displayed.
-                DoFormState(FormStates.AskQuantity);
+                // F1 obeys the Change Qty button, which is hidden or disabled on a deleted record
+                // and when nothing is displayed.
+                if (BtnChangeQty.Visible && BtnChangeQty.Enabled) {
+                    DoFormState(FormStates.AskQuantity);
+                }
                 return;
             }
 

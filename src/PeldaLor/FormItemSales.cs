@@ -393,8 +393,10 @@ namespace PeldaLor
           if (!fPromptForQty)
           {
             textBoxQty.Text = CommonFuncs.QuantityToStr(1m);
-            AddItemRecordToTxn(1m);
-            DoFormState(FormStates.ItemFoundAskBarcode);
+            if (!AddItemRecordToTxn(1m))
+            { DoFormState(FormStates.ItemNotFoundAskBarcode); }
+            else
+            { DoFormState(FormStates.ItemFoundAskBarcode); }
           } // if
           else // prompt for qty
           { DoFormState(FormStates.AskQuantity); }
@@ -469,8 +471,10 @@ namespace PeldaLor
         // Write the time, date, employee, etc information to the file
         this.textBoxQty.Text = CommonFuncs.QuantityToStr(ValidatedQty);
         // Write it to the database
-        AddItemRecordToTxn(ValidatedQty);
-        DoFormState(FormStates.ItemFoundAskBarcode);
+        if (!AddItemRecordToTxn(ValidatedQty))
+        { DoFormState(FormStates.ItemNotFoundAskBarcode); }
+        else
+        { DoFormState(FormStates.ItemFoundAskBarcode); }
       } // else
     } // ProcessQuantity
 
@@ -996,6 +1000,8 @@ namespace PeldaLor
           if (frmQuest1.ShowDialog() == DialogResult.No)
           {
             frmQuest1.Dispose();
+            frmQuest.Dispose();
+            EnableScanner();
             return;
           } // if
           frmQuest1.Dispose();
@@ -1011,10 +1017,11 @@ namespace PeldaLor
         CurrSalesTxn.ItemSaleMasterRec.SaleMast_IsTaxInclusive = this.checkBoxPricesAreTaxInc.Checked;
         this.CurrSalesTxn.FinaliseTransactionDetails();
 
-        // TxnOk now reflects the database insert rather than the payment dialog result.
+        // TxnOk now reflects the database insert rather than the payment dialog result. A sale
+        // that was not saved gets no receipt.
         TxnOk = this.lanveTraSalesCEDB.InsertOneItemSale(CurrSalesTxn);
 
-        if (this.FUseBluetoothPrinter)
+        if (TxnOk && this.FUseBluetoothPrinter)
         {
           CreateReceipt(false);
 

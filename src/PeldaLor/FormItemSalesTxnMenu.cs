@@ -655,7 +655,7 @@ namespace PeldaLor
             this.Controls.Add(this.btnMenuItem2);
             this.Controls.Add(this.panel1);
             this.Controls.Add(this.btnMenuItem1);
-            this.ForeColor = System.Drawing.SystemColors.ControlLight;
+            this.ForeColor = System.Drawing.SystemColors.ControlText;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.KeyPreview = true;
             this.MaximizeBox = false;

@@ -184,6 +184,7 @@ namespace PeldaLor
                     {
                         CustUID = Guid.Empty;
                     }
+                    question.Dispose();
                 }
                 else
                 {
@@ -297,9 +298,9 @@ namespace PeldaLor
 
         private void CheckDate()
         {
-            // Keeps reopening the clock picker until the year and month test fails, so no sale or
+            // Keeps reopening the clock picker until the clock is past February 2016, so no sale or
             // view can start with the device clock still set before that point.
-            while ((DateTime.Now.Year <= 2016) && (DateTime.Now.Month <= 2))
+            while (DateTime.Now < new DateTime(2016, 3, 1))
             {
                 MessageBox.Show("The System Clock is Incorrect. Press ENTER to correct it", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 FormDateTime pick = new FormDateTime();

@@ -500,12 +500,17 @@ namespace PeldaLor
                     this.btnNothing.Focus();
                     // With quantity prompting off, every scan saves a quantity of 1 straight away
                     // and the screen stays on that item ready for the next scan.
-                    ItemUserFile.CreateNewRecord(FTxnIdentStr, 0,
+                    // A record that cannot be saved leaves the item off the screen.
+                    if (!ItemUserFile.CreateNewRecord(FTxnIdentStr, 0,
                         (Guid)ItemPLUFile.dataRowCurrItemLookupRec["UID"],
                         ItemPLUFile.dataRowCurrItemLookupRec["Number"].ToString(),
                         ItemPLUFile.dataRowCurrItemLookupRec["Barcode"].ToString(),
                         ItemPLUFile.dataRowCurrItemLookupRec["RowVersion"].ToString(),
-                        1);
+                        1))
+                    {
+                        DoFormState(FormStates.ItemNotFoundAskBarcode);
+                        return;
+                    }
                     textBoxQty.Text = "1";
                     this.labelQty.Text = string.Format("{0:f3}", 1);
                     DoFormState(FormStates.ItemFoundAskBarcode); //Stay at this Item, Ask Barcode

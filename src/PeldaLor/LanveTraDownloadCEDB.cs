@@ -644,8 +644,7 @@ namespace PeldaLor
                 // This reads the loaded current item record, not the ItemUID argument, so the item
                 // must already be loaded by a search or GetItemByUID.
                 FileUnitPrice = CurrItemBaseSellingPrice;
-                GetUnitPricesExAndInc(FileUnitPrice, CurrItemIsTaxInclusive, out UnitPriceEx, out UnitPriceInc);
-                return true;
+                return GetUnitPricesExAndInc(FileUnitPrice, CurrItemIsTaxInclusive, out UnitPriceEx, out UnitPriceInc);
             }
 
             String ItemPriceMatrixLevelFieldName = GetItemPriceMatrixLevelFieldNameString(CustItemPriceLevel);
@@ -679,8 +678,7 @@ namespace PeldaLor
                         // The price column is the one chosen by price level, which is the same
                         // name used in the SELECT list above.
                         FileUnitPrice = (decimal)Row[ItemPriceMatrixLevelFieldName];
-                        GetUnitPricesExAndInc(FileUnitPrice, CurrItemIsTaxInclusive, out UnitPriceEx, out UnitPriceInc);
-                        return true;
+                        return GetUnitPricesExAndInc(FileUnitPrice, CurrItemIsTaxInclusive, out UnitPriceEx, out UnitPriceInc);
                     }
                 }
 
@@ -743,7 +741,7 @@ namespace PeldaLor
 
                 ad.Fill(DataSetResults, "Results");
 
-                if (DataSetResults.Tables["Results"].Rows.Count > 1)
+                if (DataSetResults.Tables["Results"].Rows.Count > 0)
                     return true;
                 else
                     return false;

@@ -339,10 +339,10 @@ namespace PeldaLor
             try
             {
                 // Create the database file.
-                SqlCeEngine sqlCeDB = new SqlCeEngine(GetConnectionString());
-                // CreateDatabase throws if the file already exists. Callers check File.Exists
-                // first.
-                sqlCeDB.CreateDatabase();
+                using (SqlCeEngine sqlCeDB = new SqlCeEngine(GetConnectionString()))
+                    // CreateDatabase throws if the file already exists. Callers check File.Exists
+                    // first.
+                    sqlCeDB.CreateDatabase();
 
                 // Ceate the table in the database.
                 using (SqlCeConnection sqlCeConnection = new SqlCeConnection(GetConnectionString()))
@@ -486,7 +486,7 @@ namespace PeldaLor
                 cmdSqlInsert.Parameters.Add("SaleMast_EmpUID", SqlDbType.UniqueIdentifier);
                 cmdSqlInsert.Parameters.Add("SaleMast_CustUID", SqlDbType.UniqueIdentifier);
                 cmdSqlInsert.Parameters.Add("SaleMast_InvoiceNumber", SqlDbType.NVarChar, 8);
-                cmdSqlInsert.Parameters.Add("SaleMast_CustPONumber", SqlDbType.NVarChar, 30);
+                cmdSqlInsert.Parameters.Add("SaleMast_CustPONumber", SqlDbType.NVarChar, 20);
                 cmdSqlInsert.Parameters.Add("SaleMast_IsTaxInclusive", SqlDbType.Bit);
                 cmdSqlInsert.Parameters.Add("SaleMast_FreightEx", SqlDbType.Decimal);
                 cmdSqlInsert.Parameters.Add("SaleMast_FreightInc", SqlDbType.Decimal);

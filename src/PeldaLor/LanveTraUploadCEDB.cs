@@ -256,8 +256,8 @@ namespace PeldaLor
             {
                 bool RetBool;
                 // Create Database
-                SqlCeEngine engine = new SqlCeEngine(GetConnectionString());
-                engine.CreateDatabase();
+                using (SqlCeEngine engine = new SqlCeEngine(GetConnectionString()))
+                    engine.CreateDatabase();
                 using (SqlCeConnection sqlCeConnection = new SqlCeConnection(GetConnectionString()))
                 {
                     try

@@ -68,10 +68,12 @@ namespace PeldaLor
             ItemSaleMasterRec.SaleMast_FreightTaxCodeUID = CustFreightTaxCodeUID;
             ItemSaleMasterRec.SaleMast_FreightTaxCode = CustFreightTaxCode;
             ItemSaleMasterRec.SaleMast_FreightTaxRate = CustFreightTaxRate;
+            ItemSaleMasterRec.SaleMast_FreightEx = 0;
+            ItemSaleMasterRec.SaleMast_FreightInc = 0;
 
             ItemSaleMasterRec.SaleMast_Deleted = false;
-            // The header is overwritten but the lists are not cleared, and freight is not reset
-            // here. Totals reflect whatever lines, payments and freight the object still holds.
+            // The header is overwritten and the freight reset, but the lists are not cleared.
+            // Totals reflect whatever lines and payments the object still holds.
             CalculateItemSaleTotals();
         }
 

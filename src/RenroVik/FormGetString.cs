@@ -74,8 +74,8 @@ namespace RenroVik
             {
                 DeviceSpecific.KeyboardAlphaModeOff();
             }
-            // Clears any TheString set before showing, so callers cannot preset the text this way.
-            textBoxNew.Text = "";
+            // Keeps any TheString set before showing, with the caret after it, so it can be edited.
+            textBoxNew.SelectionStart = textBoxNew.Text.Length;
             textBoxNew.Focus();
         }
 

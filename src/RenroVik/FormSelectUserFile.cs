@@ -163,6 +163,7 @@ namespace RenroVik
         {
             String PreviousName, Filename, MessageString;
             FormQuestion QuestionForm;
+            DialogResult Answer;
             Boolean Unique;
             String Prefix;
             String Suffix;
@@ -199,9 +200,11 @@ namespace RenroVik
                         break;
                 }
                 QuestionForm = new FormQuestion(MessageString);
+                Answer = QuestionForm.ShowDialog();
+                QuestionForm.Dispose();
 
                 // Any answer other than No continues with the single existing file.
-                if (QuestionForm.ShowDialog() == DialogResult.No)
+                if (Answer == DialogResult.No)
                 {
 
                     // Ask for a new name - and check it doesn't match an existing one
@@ -252,9 +255,11 @@ namespace RenroVik
             }
 
             QuestionForm = new FormQuestion(MessageString);
+            Answer = QuestionForm.ShowDialog();
+            QuestionForm.Dispose();
 
             // Any answer other than No goes on to the file list.
-            if (QuestionForm.ShowDialog() == DialogResult.No)
+            if (Answer == DialogResult.No)
             {
                 // Create a new one
 				do
