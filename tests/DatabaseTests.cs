@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using Xunit;
 
 namespace PeldaLor.Tests
@@ -63,12 +64,14 @@ namespace PeldaLor.Tests
             Assert.True(Sales.OpenOrCreateAndOpenDatabase(Download.GetParamsRec()));
 
             SalesTransaction Sale = new SalesTransaction();
-            Sale.StartNewTransaction(Defines.Func.ItemSalesInvoice, Device.Mary, Device.John, Device.Gst, "GST", 10m, "PO-7", "I0100001", true);
+            // A scanned PO number is not held to the 20 characters that the keypad allows.
+            Sale.StartNewTransaction(Defines.Func.ItemSalesInvoice, Device.Mary, Device.John, Device.Gst, "GST", 10m, "PO-7-2026-000000000000", "I0100001", true);
             Sale.AddItemRecord(Device.Widget, "WID-001", "9300000000011", 2m, 10m, 11m, 0m, Guid.Empty, "", Device.Gst, "GST", 10m, "Widget");
             Sale.AddItemRecord(Device.Gadget, "GAD-002", "9300000000028", 1m, 20m, 22m, 10m, Guid.Empty, "", Device.Gst, "GST", 10m, "Gadget");
             Sale.AddOrUpdateMOPRecord("R0100001", "Cash", false, 50m);
             Sale.FinaliseTransactionDetails();
-            Assert.True(Sales.InsertOneItemSale(Sale));
+            using (new Dialogs())
+                Assert.True(Sales.InsertOneItemSale(Sale));
 
             Assert.True(Sales.GetSalesCount());
             Assert.Equal(1, Sales.NumberOfSales());
@@ -76,6 +79,7 @@ namespace PeldaLor.Tests
             Assert.True(Sales.ReadLastSaleFromFile(ref Read));
             Assert.Equal(1, Read.ItemSaleMasterRec.SaleMast_FuncType);
             Assert.Equal("I0100001", Read.ItemSaleMasterRec.SaleMast_InvoiceNumber);
+            Assert.Equal("PO-7-2026-0000000000", Read.ItemSaleMasterRec.SaleMast_CustPONumber);
             Assert.Equal(Device.John, Read.ItemSaleMasterRec.SaleMast_CustUID);
             Assert.Equal(41.8m, Read.ItemSaleMasterRec.SaleMast_TotalInc);
             Assert.Equal(50m, Read.ItemSaleMasterRec.SaleMast_TotalTendered);
@@ -134,6 +138,22 @@ namespace PeldaLor.Tests
             Assert.True(Download.GetFileUnitPricesByPriceLevelAndQuantity(Device.Gadget, "Level A", 6m, out Ex, out Inc));
             Assert.Equal(19m, Ex);
             Assert.Equal(20.9m, Inc);
+            // Without the item's tax code in the file there is no price, at any level.
+            Device.Sql("LanveTra_Download.sdf", "DELETE FROM TblTaxCodes WHERE Code = 'GST';");
+            Assert.False(Download.GetFileUnitPricesByPriceLevelAndQuantity(Device.Gadget, "", 1m, out Ex, out Inc));
+            Assert.False(Download.GetFileUnitPricesByPriceLevelAndQuantity(Device.Gadget, "Level A", 6m, out Ex, out Inc));
+            Download.Close();
+        }
+
+        [Fact]
+        public void ASinglePaymentMethodIsFound()
+        {
+            Device.Reset();
+            Device.Sql("LanveTra_Download.sdf", "DELETE FROM TblPaymentMethods WHERE Name <> 'Cash';");
+            LanveTraDownloadCEDB Download = Device.OpenDownload();
+            DataSet Methods = new DataSet();
+            Assert.True(Download.GetAllPaymentMethods(ref Methods));
+            Assert.Equal("Cash", Methods.Tables["Results"].Rows[0]["Name"]);
             Download.Close();
         }
     }
@@ -169,6 +189,43 @@ namespace PeldaLor.Tests
             Assert.Equal(0m, Sale.ItemSaleMasterRec.SaleMast_SubTotalInc - Sale.ItemSaleMasterRec.SaleMast_SubTotalEx);
             Sale.AddOrUpdateMOPRecord("R1", "Cash", false, 0m);
             Assert.Equal(0m, Sale.GetTotalTenderedDecimal());
+
+            // The next sale starts without the freight of the last one.
+            Sale.Clear();
+            Sale.StartNewTransaction(Defines.Func.ItemSalesOrder, Device.Mary, Device.John, Device.Gst, "GST", 10m, "", "I0100002", true);
+            Assert.Equal(0m, Sale.GetFreightPriceDecimal(true));
+            Assert.Equal(0m, Sale.ItemSaleMasterRec.SaleMast_TotalInc);
+            Assert.Equal(0m, Sale.ItemSaleMasterRec.SaleMast_TotalTax);
+        }
+    }
+
+    public class ParamsFileTests
+    {
+        [Fact]
+        public void ARecordIsUpdatedAndAnotherAppendedAfterOpen()
+        {
+            Device.Reset();
+            string FileName = Device.Local(Device.DataPath) + "Params.txt";
+            File.WriteAllText(FileName, String.Format("{0,20}|{1,20}|{2,20}|{3,20}|{4,20}|{5,20}|{6,20}|{7,20}|\r", "Colour", "Size", "", "", "", "", "", ""));
+            ParamsFile Params = new ParamsFile(FileName);
+            using (new Dialogs())
+            {
+                Assert.True(Params.Open());
+                Assert.True(Params.ReadFirstRecord());
+                Assert.Equal("Size", Params.CurrParamsRec.UserFieldName2);
+                Params.CurrParamsRec.UserFieldName2 = "Weight";
+                Assert.True(Params.UpdateRecord());
+                Params.CurrParamsRec.UserFieldName1 = "Shelf";
+                Assert.True(Params.AppendRecord());
+                Params.Close();
+                Assert.True(Params.Open());
+                Assert.Equal(2, Params.RecordCount);
+                Assert.True(Params.ReadFirstRecord());
+                Assert.Equal("Weight", Params.CurrParamsRec.UserFieldName2);
+                Assert.True(Params.ReadLastRecord());
+                Assert.Equal("Shelf", Params.CurrParamsRec.UserFieldName1);
+                Params.Close();
+            }
         }
     }
 }

@@ -33,13 +33,20 @@ namespace PeldaLor.Tests
                     Directory.Delete(Local(Folder), true);
                 Directory.CreateDirectory(Local(Folder));
             }
-            string Sql = Path.Combine(FindRepo(), "stubs", "LanveTra_Download.sql");
-            Process Sqlite = Process.Start(new ProcessStartInfo("sqlite3", Local(DataPath) + "LanveTra_Download.sdf")
+            Sql("LanveTra_Download.sdf", File.ReadAllText(Path.Combine(FindRepo(), "stubs", "LanveTra_Download.sql")));
+        }
+
+        /// <summary>
+        /// Runs SQL on a database file in \Backup\BLData with the sqlite3 command.
+        /// </summary>
+        public static void Sql(string FileName, string Statements)
+        {
+            Process Sqlite = Process.Start(new ProcessStartInfo("sqlite3", Local(DataPath) + FileName)
             {
                 RedirectStandardInput = true,
                 UseShellExecute = false
             });
-            Sqlite.StandardInput.Write(File.ReadAllText(Sql));
+            Sqlite.StandardInput.Write(Statements);
             Sqlite.StandardInput.Close();
             Sqlite.WaitForExit();
             Assert.Equal(0, Sqlite.ExitCode);

@@ -8,12 +8,13 @@ namespace PeldaLor.Tests
     public class FormGetStringTests
     {
         [Fact]
-        public void ScanReplacesTheTextAndConfirmsTheDialog()
+        public void APresetTextIsEditedAndAScanReplacesItAndConfirmsTheDialog()
         {
             FormGetString Form = new FormGetString();
+            Form.TheString = "ab";
             Form.Show();
             Ui.Pump();
-            Ui.Type(Form, "abc");
+            Ui.Type(Form, "c");
             Assert.Equal("abc", Form.TheString);
             Ui.Scan("9300000000011");
             Ui.PumpUntil(() => Form.DialogResult == DialogResult.OK);

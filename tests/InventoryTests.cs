@@ -171,6 +171,9 @@ namespace PeldaLor.Tests
             }
             Assert.Equal("RECORD DELETED", Text(View, "labelDesc"));
             Assert.Equal("2.000", Text(View, "labelTotItemQty"));
+            // A deleted record's quantity can't be changed.
+            Ui.Press(View, Keys.F1);
+            Assert.False(Ui.Control<TextBox>(View, "textBoxQty").Visible);
             Ui.Press(View, Keys.Up);
             Assert.Equal("1/2", Text(View, "labelRecCount"));
             Assert.Equal("2.000", Text(View, "labelQty"));

@@ -126,6 +126,37 @@ namespace PeldaLor.Tests
         }
 
         [Fact]
+        public void AnInvoiceThatCanNotBeSavedIsNotPrintedAndStaysOpen()
+        {
+            SignedOn(Device.John);
+            Printer();
+            BLBTPrinterMDA.Connect(0, false);
+            FormItemSales Sale = new FormItemSales(Defines.Func.ItemSalesInvoice, Device.Mary, Device.John, "", Guid.Empty, true);
+            Sale.Show();
+            Ui.Pump();
+            Ui.Type(Sale, "9300000000011\r2\r");
+            Device.Sql("LanveTra_Sales.sdf", "DROP TABLE TblCustomerPayment;");
+            using (Dialogs Answers = new Dialogs()
+                .On<FormPayment>(p => { Ui.Type(p, "\r"); Ui.Press(p, Keys.F2); })
+                .On<FormGetNumber>(n => Ui.Type(n, "50\r"))
+                .Answer(DialogResult.OK).Answer(DialogResult.No))
+            {
+                Ui.Press(Sale, Keys.F2);
+                Ui.PumpUntil(() => Answers.Messages.Count > 0, 20);
+                Ui.Pump();
+                // The error, and no "Print Again?" after it.
+                Assert.Single(Answers.Messages);
+                Assert.StartsWith("Error in InsertOneCustPaymentRec", Answers.Messages[0]);
+            }
+            Ui.Pump();
+            Assert.True(Sale.Visible);
+            Assert.False(File.Exists(HandheldFiles.PrinterOutput));
+            Assert.Equal(1, Counter("NextInvoiceNo"));
+            Sale.Close();
+            Sale.Dispose();
+        }
+
+        [Fact]
         public void OrderIsSavedWithoutPayment()
         {
             SignedOn(Acme);
@@ -299,9 +330,11 @@ namespace PeldaLor.Tests
             Device.Setting("SalesAllowPriceChanges", false);
             FormItemSales Sale = OpenSale();
             bool PriceEnabled = true;
+            System.Drawing.Color Caption = System.Drawing.Color.Empty;
             using (Dialogs Answers = new Dialogs().On<FormItemSalesTxnMenu>(m =>
             {
                 PriceEnabled = Ui.Control<Button>(m, "btnMenuItem2").Enabled;
+                Caption = Ui.Control<Label>(m, "labelSellLabel").ForeColor;
                 Ui.Type(m, "2");
                 Ui.Press(m, Keys.Escape);
             }))
@@ -310,6 +343,8 @@ namespace PeldaLor.Tests
                 Ui.PumpUntil(() => Answers.Done);
             }
             Assert.False(PriceEnabled);
+            // The captions are dark on the light green menu.
+            Assert.Equal(System.Drawing.SystemColors.ControlText, Caption);
             Assert.Equal(CommonFuncs.PriceToTwoDecimalStr(22m, true), Text(Sale, "labelTotal"));
             Sale.Close();
             Sale.Dispose();

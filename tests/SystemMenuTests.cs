@@ -109,5 +109,18 @@ namespace PeldaLor.Tests
             Assert.Equal(new[] { "LanveTra_Download.sdf" }, Array.ConvertAll(Directory.GetFiles(Data), Path.GetFileName));
             Menu.Dispose();
         }
+
+        [Fact]
+        public void AWildcardDeletesTheMatchesAndAMissingFolderHoldsNone()
+        {
+            Device.Reset();
+            string Data = Device.Local(Device.DataPath);
+            File.WriteAllText(Data + "a.tmp", "");
+            File.WriteAllText(Data + "b.tmp", "");
+            Assert.True(GenFuncs.DeleteFiles(Device.DataPath + "*.tmp", false, false));
+            Assert.Equal(new[] { "LanveTra_Download.sdf" }, Array.ConvertAll(Directory.GetFiles(Data), Path.GetFileName));
+            Assert.True(GenFuncs.DeleteFiles(@"\Backup\NoSuchFolder\*.sdf", false, false));
+            Assert.True(GenFuncs.DeleteFiles("*.sdf", false, false));
+        }
     }
 }
