@@ -181,11 +181,20 @@ namespace PeldaLor.Tests
             return this;
         }
 
+        /// <summary>
+        /// Mono makes a dialog visible before its Load has run; a step that typed then would
+        /// type into the form beneath it.
+        /// </summary>
+        static bool Loaded(Form TheForm)
+        {
+            return (bool)typeof(Form).GetProperty("IsLoaded", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(TheForm, null);
+        }
+
         public Dialogs On<T>(Action<T> Act) where T : Form
         {
             fSteps.Enqueue(new Step
             {
-                Matches = TheForm => TheForm is T && TheForm.Visible,
+                Matches = TheForm => TheForm is T && TheForm.Visible && Loaded(TheForm),
                 Run = TheForm =>
                 {
                     Ui.Pump(0.2);
