@@ -174,51 +174,51 @@ namespace PeldaLor
             // table. dsItems exists only after Open has succeeded.
             dsItems.Clear();
 
-            String SQLite;
+            String cmdSelectStr;
             if (SecondarySearchField == Defines.SecondarySearchField.CustomField1)
             {
-                SQLite = "SELECT tblItems.* FROM tblItems WHERE CustomField1_Value = @Barcode";
+                cmdSelectStr = "SELECT tblItems.* FROM tblItems WHERE CustomField1_Value = @Barcode";
             }
             else if (SecondarySearchField == Defines.SecondarySearchField.CustomField2)
             {
-                SQLite = "SELECT tblItems.* FROM tblItems WHERE CustomField2_Value = @Barcode";
+                cmdSelectStr = "SELECT tblItems.* FROM tblItems WHERE CustomField2_Value = @Barcode";
             }
             else if (SecondarySearchField == Defines.SecondarySearchField.CustomField3)
             {
-                SQLite = "SELECT tblItems.* FROM tblItems WHERE CustomField3_Value = @Barcode";
+                cmdSelectStr = "SELECT tblItems.* FROM tblItems WHERE CustomField3_Value = @Barcode";
             }
             else if (SecondarySearchField == Defines.SecondarySearchField.ItemNumber)
             {
-                SQLite = "SELECT tblItems.* FROM tblItems WHERE Number = @Barcode";
+                cmdSelectStr = "SELECT tblItems.* FROM tblItems WHERE Number = @Barcode";
             }
             else if (SecondarySearchField == Defines.SecondarySearchField.SupplierItemNumber)
             {
-                SQLite = "SELECT tblItems.* FROM tblItems WHERE BuyingDetails_RestockingInformation_SupplierItemNumber = @Barcode";
+                cmdSelectStr = "SELECT tblItems.* FROM tblItems WHERE BuyingDetails_RestockingInformation_SupplierItemNumber = @Barcode";
             }
             else if (SecondarySearchField == Defines.SecondarySearchField.Name)
             {
                 // The Name search uses LIKE, and the value is wrapped in % below, so any name
                 // containing the scanned text matches and several rows may come back.
-                SQLite = "SELECT tblItems.* FROM tblItems WHERE Name LIKE @Barcode";
+                cmdSelectStr = "SELECT tblItems.* FROM tblItems WHERE Name LIKE @Barcode";
             }
             else
             {
-                SQLite = "SELECT tblItems.* FROM tblItems WHERE Barcode = @Barcode";
+                cmdSelectStr = "SELECT tblItems.* FROM tblItems WHERE Barcode = @Barcode";
             }
 
             SqlCeDataAdapter ad = new SqlCeDataAdapter();
             try
             {
-                SqlCeCommand SQLiteCommand = new SqlCeCommand(SQLite, sqlCeConnection);
-                ad.SelectCommand = SQLiteCommand;
+                SqlCeCommand dbSelectCmd = new SqlCeCommand(cmdSelectStr, sqlCeConnection);
+                ad.SelectCommand = dbSelectCmd;
                 if (SecondarySearchField == Defines.SecondarySearchField.Name)
                 {
                     // Both parameters are declared NVarChar with a size of 30.
-                    SQLiteCommand.Parameters.Add("@Barcode", SqlDbType.NVarChar, 30).Value = "%" + ItemBarcode + "%";
+                    dbSelectCmd.Parameters.Add("@Barcode", SqlDbType.NVarChar, 30).Value = "%" + ItemBarcode + "%";
                 }
                 else
                 {
-                    SQLiteCommand.Parameters.Add("@Barcode", SqlDbType.NVarChar, 30).Value = ItemBarcode;
+                    dbSelectCmd.Parameters.Add("@Barcode", SqlDbType.NVarChar, 30).Value = ItemBarcode;
                 }
 
                 // Fill adds rows to the Items table of the shared dsItems. ReadItemRecord indexes
@@ -280,7 +280,7 @@ namespace PeldaLor
         /// </summary>
         public bool GetItemByUID(Guid ItemUID)
         {
-            String SQLite = @"
+            String cmdSelectStr = @"
                 SELECT tblItems.*
                 FROM tblItems
                 WHERE UID = @UID
@@ -291,10 +291,10 @@ namespace PeldaLor
             {
                 dsItems.Clear();
 
-                SqlCeCommand SQLiteCommand = new SqlCeCommand(SQLite, sqlCeConnection);
-                ad.SelectCommand = SQLiteCommand;
+                SqlCeCommand dbSelectCmd = new SqlCeCommand(cmdSelectStr, sqlCeConnection);
+                ad.SelectCommand = dbSelectCmd;
 
-                SQLiteCommand.Parameters.Add("@UID", SqlDbType.UniqueIdentifier).Value = ItemUID;
+                dbSelectCmd.Parameters.Add("@UID", SqlDbType.UniqueIdentifier).Value = ItemUID;
 
                 ad.Fill(dsItems, "Items");
 
@@ -327,7 +327,7 @@ namespace PeldaLor
 
         public DataRow GetParamsRec()
         {
-            String SQLite = @"
+            String cmdSelectStr = @"
                 SELECT tblParams.*
                 FROM tblParams
                 WHERE Params_ID = 1
@@ -337,8 +337,8 @@ namespace PeldaLor
             SqlCeDataAdapter ad = new SqlCeDataAdapter();
             try
             {
-                SqlCeCommand SQLiteCommand = new SqlCeCommand(SQLite, sqlCeConnection);
-                ad.SelectCommand = SQLiteCommand;
+                SqlCeCommand dbSelectCmd = new SqlCeCommand(cmdSelectStr, sqlCeConnection);
+                ad.SelectCommand = dbSelectCmd;
                 ad.Fill(ds, "Params");
                 
                 if (ds.Tables["Params"].Rows.Count > 0)
@@ -379,23 +379,23 @@ namespace PeldaLor
             // Only the search text is a parameter. The table and field names go into the SQL text
             // as given, so they must be real identifiers, and FieldNameArray needs at least one
             // element.
-            String SQLite = "SELECT * FROM " + TableName + " WHERE ";
+            String cmdSelectStr = "SELECT * FROM " + TableName + " WHERE ";
             
             //set up table search
-            SQLite += FieldNameArray[0] + " LIKE @SearchStr ";
+            cmdSelectStr += FieldNameArray[0] + " LIKE @SearchStr ";
             for (int j = 1; j < FieldNameArray.Length; j++)
             {
                 // Each field is ORed against the same %text% pattern, so a row matches when any
                 // one listed field contains the text.
-                SQLite += " OR " + FieldNameArray[j] + " LIKE @SearchStr";
+                cmdSelectStr += " OR " + FieldNameArray[j] + " LIKE @SearchStr";
             }
 
             SqlCeDataAdapter ad = new SqlCeDataAdapter();
             try
             {
-                SqlCeCommand SQLiteCommand = new SqlCeCommand(SQLite, sqlCeConnection);
-                ad.SelectCommand = SQLiteCommand;
-                SQLiteCommand.Parameters.AddWithValue("@SearchStr", "%" + SearchStr + "%");
+                SqlCeCommand dbSelectCmd = new SqlCeCommand(cmdSelectStr, sqlCeConnection);
+                ad.SelectCommand = dbSelectCmd;
+                dbSelectCmd.Parameters.AddWithValue("@SearchStr", "%" + SearchStr + "%");
 
                 ad.Fill(DataSetResults, "Results");
 
@@ -439,13 +439,13 @@ namespace PeldaLor
 
             // The table and key column are placed into the SQL text, and only the GUID is a
             // parameter.
-            String SQLite = String.Format("SELECT * FROM {0} WHERE {1} = @UID", TableName,KeyFieldName);
+            String cmdSelectStr = String.Format("SELECT * FROM {0} WHERE {1} = @UID", TableName,KeyFieldName);
             SqlCeDataAdapter ad = new SqlCeDataAdapter();
             try
             {
-                SqlCeCommand SQLiteCommand = new SqlCeCommand(SQLite, sqlCeConnection);
-                ad.SelectCommand = SQLiteCommand;
-                SQLiteCommand.Parameters.Add("@UID", SqlDbType.UniqueIdentifier).Value = SearchUID;
+                SqlCeCommand dbSelectCmd = new SqlCeCommand(cmdSelectStr, sqlCeConnection);
+                ad.SelectCommand = dbSelectCmd;
+                dbSelectCmd.Parameters.Add("@UID", SqlDbType.UniqueIdentifier).Value = SearchUID;
 
                 // Fill appends to the caller's DataSet under the name "Results", which the Clear
                 // above emptied first.
@@ -655,15 +655,15 @@ namespace PeldaLor
             // Rows come back with the highest QuantityOver first, so the first row whose threshold
             // the quantity exceeds is the largest break that applies. With breaks at 0, 10 and 50,
             // a quantity of 12 skips 50 and takes the 10 row.
-            String SQLite = "SELECT QuantityOver, " + ItemPriceMatrixLevelFieldName + " FROM TblItemPriceMatrix WHERE ItemUID = @UID ORDER BY QuantityOver DESC";
+            String cmdSelectStr = "SELECT QuantityOver, " + ItemPriceMatrixLevelFieldName + " FROM TblItemPriceMatrix WHERE ItemUID = @UID ORDER BY QuantityOver DESC";
 
             SqlCeDataAdapter ad = new SqlCeDataAdapter();
             try
             {
-                SqlCeCommand SQLiteCommand = new SqlCeCommand(SQLite, sqlCeConnection);
-                ad.SelectCommand = SQLiteCommand;
+                SqlCeCommand dbSelectCmd = new SqlCeCommand(cmdSelectStr, sqlCeConnection);
+                ad.SelectCommand = dbSelectCmd;
 
-                SQLiteCommand.Parameters.Add("@UID", SqlDbType.UniqueIdentifier).Value = ItemUID;
+                dbSelectCmd.Parameters.Add("@UID", SqlDbType.UniqueIdentifier).Value = ItemUID;
 
                 ad.Fill(ds, "Results");
 
@@ -731,13 +731,13 @@ namespace PeldaLor
         {
             DataSetResults.Clear();
 
-            String SQLite = "SELECT * FROM TblPaymentMethods ORDER BY Name";
+            String cmdSelectStr = "SELECT * FROM TblPaymentMethods ORDER BY Name";
 
             SqlCeDataAdapter ad = new SqlCeDataAdapter();
             try
             {
-                SqlCeCommand SQLiteCommand = new SqlCeCommand(SQLite, sqlCeConnection);
-                ad.SelectCommand = SQLiteCommand;
+                SqlCeCommand dbSelectCmd = new SqlCeCommand(cmdSelectStr, sqlCeConnection);
+                ad.SelectCommand = dbSelectCmd;
 
                 ad.Fill(DataSetResults, "Results");
 
