@@ -1082,9 +1082,9 @@ namespace PeldaLor
       { TheReceipt.Add("************** DUPLICATE RECEIPT ***************"); }
       // Per the labels used here, FuncType 2 is an order and 1 is an invoice. Any other value
       // prints an error heading.
-      if (CurrSalesTxn.ItemSaleMasterRec.SaleMast_FuncType == 2)
+      if (CurrSalesTxn.ItemSaleMasterRec.SaleMast_FuncType == (int)Defines.Func.ItemSalesOrder)
       { TempStr = "ITEM SALE ORDER "; }
-      else if (CurrSalesTxn.ItemSaleMasterRec.SaleMast_FuncType == 1)
+      else if (CurrSalesTxn.ItemSaleMasterRec.SaleMast_FuncType == (int)Defines.Func.ItemSalesInvoice)
       { TempStr = "ITEM SALE INVOICE "; }
       else
       { TempStr = "ERROR: INVALID FUNC "; }

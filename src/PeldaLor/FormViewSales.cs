@@ -322,7 +322,7 @@ namespace PeldaLor
 			string Name;
 			SalesTransaction.ItemSaleMasterMemRecord Master = FSale.ItemSaleMasterRec;
 
-			labelType.Text = (Master.SaleMast_FuncType == 2) ? "Order" : "Invoice";
+			labelType.Text = (Master.SaleMast_FuncType == (int)Defines.Func.ItemSalesOrder) ? "Order" : "Invoice";
 			labelInvoiceNb.Text = Master.SaleMast_InvoiceNumber;
 			labelDate.Text = DateTimeFuncs.GetDateTimeStr(Master.SaleMast_DateTime);
 			lanveTraDownloadCEDB.GetCustomerNameByUID(Master.SaleMast_CustUID, out Name);

@@ -37,10 +37,10 @@ namespace PeldaLor
 
 
 
-        public LanveTraSalesCEDB(string DataPath, string LanveTraUploadDBFilename, string DatabasePassword)
+        public LanveTraSalesCEDB(string DataPath, string LanveTraSalesDBFilename, string DatabasePassword)
         {
             dataPath = DataPath;
-            lanveTraSalesDBFilename = LanveTraUploadDBFilename;
+            lanveTraSalesDBFilename = LanveTraSalesDBFilename;
             databasePassword = DatabasePassword;
         }
 
@@ -875,7 +875,7 @@ namespace PeldaLor
         {
             // Only the row with Params_ID 1 is read. A database whose params row carries another
             // ID reports "No Record" and returns null.
-            string downloadSqlStr = @"
+            string cmdSelectStr = @"
                 SELECT tblParams.*
                 FROM tblParams
                 WHERE Params_ID = 1
@@ -886,7 +886,7 @@ namespace PeldaLor
 
             try
             {
-                SqlCeCommand sqlCeSelectCmd = new SqlCeCommand(downloadSqlStr, fsqlCeConnection);
+                SqlCeCommand sqlCeSelectCmd = new SqlCeCommand(cmdSelectStr, fsqlCeConnection);
                 sqlCeDataAdapt.SelectCommand = sqlCeSelectCmd;
                 sqlCeDataAdapt.Fill(dataSetResults, "Params");
 
@@ -1391,13 +1391,13 @@ namespace PeldaLor
                         if (dsResults.Tables["Results"].Rows.Count <= 0)
                         {
                             // Failed to find it.
-                            if (ItemSaleTxn.ItemSaleMasterRec.SaleMast_FuncType == 1)
+                            if (ItemSaleTxn.ItemSaleMasterRec.SaleMast_FuncType == (int)Defines.Func.ItemSalesInvoice)
                             {
                                 System.Windows.Forms.MessageBox.Show("Error in LanveTraSalesCEDB GetCustomerPaymentsBySaleMasterID: No Record", "Error",
                                                 System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation, System.Windows.Forms.MessageBoxDefaultButton.Button1);
                                 return false;
                             }
-                            else if (ItemSaleTxn.ItemSaleMasterRec.SaleMast_FuncType == 2)
+                            else if (ItemSaleTxn.ItemSaleMasterRec.SaleMast_FuncType == (int)Defines.Func.ItemSalesOrder)
                             {
                                 return true;
                             }
