@@ -57,12 +57,12 @@ namespace PeldaLor
 
         private Guid GetCurrentEmpID()
         {
-            Guid guid;
+            Guid EmpUID;
             BLXMLIniFile file = new BLXMLIniFile(@"\Backup\BLData\", "PeldaLor");
-            // The result of the parse is ignored, so a missing or malformed setting leaves guid as
+            // The result of the parse is ignored, so a missing or malformed setting leaves EmpUID as
             // Guid.Empty, which callers treat as no employee.
-            GenFuncs.TryStrToGuid(file.GetSetting("General", "CurrEmpUID", ""), out guid);
-            return guid;
+            GenFuncs.TryStrToGuid(file.GetSetting("General", "CurrEmpUID", ""), out EmpUID);
+            return EmpUID;
         }
 
         private void SetCurrentEmpID(Guid EmpUID)
@@ -72,12 +72,12 @@ namespace PeldaLor
 
         private Guid GetCurrentCustID()
         {
-            Guid guid;
+            Guid CustUID;
             BLXMLIniFile file = new BLXMLIniFile(@"\Backup\BLData\", "PeldaLor");
             // As with the employee ID, an unreadable setting yields Guid.Empty, meaning no last
             // customer.
-            GenFuncs.TryStrToGuid(file.GetSetting("General", "CurrCustUID", ""), out guid);
-            return guid;
+            GenFuncs.TryStrToGuid(file.GetSetting("General", "CurrCustUID", ""), out CustUID);
+            return CustUID;
         }
 
         private void SetCurrentCustID(Guid CustUID)
@@ -221,18 +221,18 @@ namespace PeldaLor
         private bool GetPONumber(out string CustPONb)
         {
             CustPONb = "";
-            FormGetString str = new FormGetString();
-            str.MaxLength = 20;
-            str.Title = "Customer PO Nb.";
-            str.Message = "Enter the Customer Purchase Order Number\r\n\r\nPress ENT to leave blank";
-            str.AllowSIP = true;
-            if (str.ShowDialog() == DialogResult.Cancel)
+            FormGetString GetStringForm = new FormGetString();
+            GetStringForm.MaxLength = 20;
+            GetStringForm.Title = "Customer PO Nb.";
+            GetStringForm.Message = "Enter the Customer Purchase Order Number\r\n\r\nPress ENT to leave blank";
+            GetStringForm.AllowSIP = true;
+            if (GetStringForm.ShowDialog() == DialogResult.Cancel)
             {
-                str.Dispose();
+                GetStringForm.Dispose();
                 return false;
             }
-            CustPONb = str.TheString;
-            str.Dispose();
+            CustPONb = GetStringForm.TheString;
+            GetStringForm.Dispose();
             return true;
         }
 
@@ -253,8 +253,8 @@ namespace PeldaLor
 
         private void DoItemSales(Defines.Func SalesFuncType)
         {
-            Guid guid;
-            Guid guid2;
+            Guid CustUID;
+            Guid JobUID;
             string custPONb = "";
             // Runs again even though DoMenuItem2 and DoMenuItem3 already checked, so any caller of
             // this method gets the clock check.
@@ -268,13 +268,13 @@ namespace PeldaLor
             }
             // False only when the download database is missing or will not open; a usable result
             // comes back through the out parameter.
-            if (!this.AskUseLastCustomerUID(out guid))
+            if (!this.AskUseLastCustomerUID(out CustUID))
             {
                 return;
             }
             // An empty GUID here means either the stored customer was not found or staff answered
             // No, so a new customer must be picked; cancelling that search aborts the sale.
-            if ((guid == Guid.Empty) && !this.GetNewCustomer(out guid))
+            if ((CustUID == Guid.Empty) && !this.GetNewCustomer(out CustUID))
             {
                 return;
             }
@@ -284,14 +284,14 @@ namespace PeldaLor
             {
                 return;
             }
-            guid2 = Guid.Empty;
+            JobUID = Guid.Empty;
             if (this.PromptForJob)
             {
                 // A cancelled job search is ignored on purpose: the sale still opens, with
                 // Guid.Empty as the job.
-                this.GetJob(out guid2);
+                this.GetJob(out JobUID);
             }
-            FormItemSales sales = new FormItemSales(SalesFuncType, this.FCurrEmpUID, guid, custPONb, guid2, this.UseBluetoothPrinter);
+            FormItemSales sales = new FormItemSales(SalesFuncType, this.FCurrEmpUID, CustUID, custPONb, JobUID, this.UseBluetoothPrinter);
             sales.ShowDialog();
             sales.Dispose();
         }
@@ -445,13 +445,13 @@ namespace PeldaLor
             if (e.KeyCode == Keys.Escape)
             {
                 // KeyPreview is on, so Escape closes the menu whichever control has focus.
-                base.Close();
+                this.Close();
             }
         }
 
         private void buttonClose_Click(object sender, EventArgs e)
         {
-            base.Close();
+            this.Close();
         }
 
         private void btnMenuItem1_GotFocus(object sender, EventArgs e)
@@ -471,23 +471,23 @@ namespace PeldaLor
             this.LoadOptionsFromIniFile();
             if (this.UseBluetoothPrinter)
             {
-                bool flag = false;
+                bool Finished = false;
                 // Loops until the printer connects or staff decline a retry; declining turns
                 // printing off for this whole menu session, including the sales forms opened from
                 // it.
-                while (!flag)
+                while (!Finished)
                 {
                     if (!BLBTPrinterMDA.Connect(5, false))
                     {
                         if (MessageBox.Show("Failed to Connect to Bluetooth Printer. Retry?", "Question", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.No)
                         {
                             this.UseBluetoothPrinter = false;
-                            flag = true;
+                            Finished = true;
                         }
                     }
                     else
                     {
-                        flag = true;
+                        Finished = true;
                     }
                 }
             }
@@ -548,11 +548,11 @@ namespace PeldaLor
             this.label6 = new Label();
             this.labelPrinter = new Label();
             this.panel1.SuspendLayout();
-            base.SuspendLayout();
+            this.SuspendLayout();
             this.btnMenuItem1.Font = new Font("Tahoma", 14f, FontStyle.Regular);
-            this.btnMenuItem1.Location = new Point(0x27, 0x27);
+            this.btnMenuItem1.Location = new Point(39, 39);
             this.btnMenuItem1.Name = "btnMenuItem1";
-            this.btnMenuItem1.Size = new Size(0xbc, 0x2c);
+            this.btnMenuItem1.Size = new Size(188, 44);
             this.btnMenuItem1.TabIndex = 0;
             this.btnMenuItem1.Text = "Sign on";
             this.btnMenuItem1.Click += new EventHandler(this.btnMenuItem1_Click);
@@ -564,11 +564,11 @@ namespace PeldaLor
             this.panel1.Controls.Add(this.labelTitle);
             this.panel1.Location = new Point(0, 0);
             this.panel1.Name = "panel1";
-            this.panel1.Size = new Size(240, 0x18);
+            this.panel1.Size = new Size(240, 24);
             this.buttonClose.Font = new Font("Tahoma", 10f, FontStyle.Bold);
-            this.buttonClose.Location = new Point(0xd9, 2);
+            this.buttonClose.Location = new Point(217, 2);
             this.buttonClose.Name = "buttonClose";
-            this.buttonClose.Size = new Size(0x15, 20);
+            this.buttonClose.Size = new Size(21, 20);
             this.buttonClose.TabIndex = 1;
             this.buttonClose.TabStop = false;
             this.buttonClose.Text = "X";
@@ -577,12 +577,12 @@ namespace PeldaLor
             this.labelTitle.ForeColor = SystemColors.ActiveCaptionText;
             this.labelTitle.Location = new Point(4, 4);
             this.labelTitle.Name = "labelTitle";
-            this.labelTitle.Size = new Size(0x94, 0x10);
+            this.labelTitle.Size = new Size(148, 16);
             this.labelTitle.Text = "Sales Menu";
             this.btnMenuItem2.Font = new Font("Tahoma", 14f, FontStyle.Regular);
-            this.btnMenuItem2.Location = new Point(0x27, 0x59);
+            this.btnMenuItem2.Location = new Point(39, 89);
             this.btnMenuItem2.Name = "btnMenuItem2";
-            this.btnMenuItem2.Size = new Size(0xbc, 0x2c);
+            this.btnMenuItem2.Size = new Size(188, 44);
             this.btnMenuItem2.TabIndex = 1;
             this.btnMenuItem2.Text = "Item Sales Invoice";
             this.btnMenuItem2.Click += new EventHandler(this.btnMenuItem1_Click);
@@ -590,24 +590,24 @@ namespace PeldaLor
             this.btnMenuItem2.LostFocus += new EventHandler(this.btnMenuItem1_LostFocus);
             this.btnMenuItem2.KeyDown += new KeyEventHandler(this.btnMenuItem1_KeyDown);
             this.label2.Font = new Font("Tahoma", 18f, FontStyle.Regular);
-            this.label2.Location = new Point(0x12, 0x61);
+            this.label2.Location = new Point(18, 97);
             this.label2.Name = "label2";
-            this.label2.Size = new Size(0x11, 0x1c);
+            this.label2.Size = new Size(17, 28);
             this.label2.Text = "2";
             this.label1.Font = new Font("Tahoma", 18f, FontStyle.Regular);
-            this.label1.Location = new Point(0x12, 0x2f);
+            this.label1.Location = new Point(18, 47);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(0x11, 0x1c);
+            this.label1.Size = new Size(17, 28);
             this.label1.Text = "1";
             this.label3.Font = new Font("Tahoma", 18f, FontStyle.Regular);
-            this.label3.Location = new Point(0x12, 0x93);
+            this.label3.Location = new Point(18, 147);
             this.label3.Name = "label3";
-            this.label3.Size = new Size(0x11, 0x1c);
+            this.label3.Size = new Size(17, 28);
             this.label3.Text = "3";
             this.btnMenuItem3.Font = new Font("Tahoma", 14f, FontStyle.Regular);
-            this.btnMenuItem3.Location = new Point(0x27, 0x8b);
+            this.btnMenuItem3.Location = new Point(39, 139);
             this.btnMenuItem3.Name = "btnMenuItem3";
-            this.btnMenuItem3.Size = new Size(0xbc, 0x2c);
+            this.btnMenuItem3.Size = new Size(188, 44);
             this.btnMenuItem3.TabIndex = 4;
             this.btnMenuItem3.Text = "Item Sales Order";
             this.btnMenuItem3.Click += new EventHandler(this.btnMenuItem1_Click);
@@ -615,14 +615,14 @@ namespace PeldaLor
             this.btnMenuItem3.LostFocus += new EventHandler(this.btnMenuItem1_LostFocus);
             this.btnMenuItem3.KeyDown += new KeyEventHandler(this.btnMenuItem1_KeyDown);
             this.label4.Font = new Font("Tahoma", 18f, FontStyle.Regular);
-            this.label4.Location = new Point(0x12, 0xc5);
+            this.label4.Location = new Point(18, 197);
             this.label4.Name = "label4";
-            this.label4.Size = new Size(0x11, 0x1c);
+            this.label4.Size = new Size(17, 28);
             this.label4.Text = "4";
             this.btnMenuItem4.Font = new Font("Tahoma", 14f, FontStyle.Regular);
-            this.btnMenuItem4.Location = new Point(0x27, 0xbd);
+            this.btnMenuItem4.Location = new Point(39, 189);
             this.btnMenuItem4.Name = "btnMenuItem4";
-            this.btnMenuItem4.Size = new Size(0xbc, 0x2c);
+            this.btnMenuItem4.Size = new Size(188, 44);
             this.btnMenuItem4.TabIndex = 7;
             this.btnMenuItem4.Text = "View Sales";
             this.btnMenuItem4.Click += new EventHandler(this.btnMenuItem1_Click);
@@ -630,15 +630,15 @@ namespace PeldaLor
             this.btnMenuItem4.LostFocus += new EventHandler(this.btnMenuItem1_LostFocus);
             this.btnMenuItem4.KeyDown += new KeyEventHandler(this.btnMenuItem1_KeyDown);
             this.label5.Font = new Font("Tahoma", 18f, FontStyle.Regular);
-            this.label5.Location = new Point(0x1c, 0xe9);
+            this.label5.Location = new Point(28, 233);
             this.label5.Name = "label5";
-            this.label5.Size = new Size(0x11, 0x1c);
+            this.label5.Size = new Size(17, 28);
             this.label5.Text = "5";
             this.label5.Visible = false;
             this.btnMenuItem5.Font = new Font("Tahoma", 14f, FontStyle.Regular);
-            this.btnMenuItem5.Location = new Point(0x31, 0xe1);
+            this.btnMenuItem5.Location = new Point(49, 225);
             this.btnMenuItem5.Name = "btnMenuItem5";
-            this.btnMenuItem5.Size = new Size(0xbc, 0x2c);
+            this.btnMenuItem5.Size = new Size(188, 44);
             this.btnMenuItem5.TabIndex = 10;
             this.btnMenuItem5.Text = "MenuItem5";
             this.btnMenuItem5.Visible = false;
@@ -647,66 +647,66 @@ namespace PeldaLor
             this.btnMenuItem5.LostFocus += new EventHandler(this.btnMenuItem1_LostFocus);
             this.btnMenuItem5.KeyDown += new KeyEventHandler(this.btnMenuItem1_KeyDown);
             this.labelStaffName.Font = new Font("Tahoma", 12f, FontStyle.Bold);
-            this.labelStaffName.Location = new Point(0x12, 0x11e);
+            this.labelStaffName.Location = new Point(18, 286);
             this.labelStaffName.Name = "labelStaffName";
-            this.labelStaffName.Size = new Size(0xd1, 20);
+            this.labelStaffName.Size = new Size(209, 20);
             this.labelStaffName.Text = "labelStaffName";
             this.label7.Font = new Font("Tahoma", 12f, FontStyle.Bold);
-            this.label7.Location = new Point(0x12, 0x10a);
+            this.label7.Location = new Point(18, 266);
             this.label7.Name = "label7";
-            this.label7.Size = new Size(0x38, 20);
+            this.label7.Size = new Size(56, 20);
             this.label7.Text = "Staff:";
             this.labelStaffCompany.Font = new Font("Tahoma", 12f, FontStyle.Bold);
-            this.labelStaffCompany.Location = new Point(0x4c, 0x10a);
+            this.labelStaffCompany.Location = new Point(76, 266);
             this.labelStaffCompany.Name = "labelStaffCompany";
-            this.labelStaffCompany.Size = new Size(0x97, 20);
+            this.labelStaffCompany.Size = new Size(151, 20);
             this.labelStaffCompany.Text = "labelStaffCompany";
             this.label6.Font = new Font("Tahoma", 12f, FontStyle.Bold);
-            this.label6.Location = new Point(0x33, 0xdd);
+            this.label6.Location = new Point(51, 221);
             this.label6.Name = "label6";
-            this.label6.Size = new Size(0xa5, 20);
+            this.label6.Size = new Size(165, 20);
             this.label6.Text = "Printer connected:";
             this.label6.Visible = false;
             this.labelPrinter.Font = new Font("Tahoma", 12f, FontStyle.Bold);
-            this.labelPrinter.Location = new Point(0x31, 0xf1);
+            this.labelPrinter.Location = new Point(49, 241);
             this.labelPrinter.Name = "labelPrinter";
-            this.labelPrinter.Size = new Size(0xa5, 20);
+            this.labelPrinter.Size = new Size(165, 20);
             this.labelPrinter.Text = "labelPrinter";
             this.labelPrinter.Visible = false;
-            base.AutoScaleDimensions = new SizeF(96f, 96f);
-            base.AutoScaleMode = AutoScaleMode.Dpi;
-            base.BackColor = Color.DarkGray;
-            base.ClientSize = new Size(240, 320);
-            base.ControlBox = false;
-            base.Controls.Add(this.labelPrinter);
-            base.Controls.Add(this.label6);
-            base.Controls.Add(this.labelStaffCompany);
-            base.Controls.Add(this.label7);
-            base.Controls.Add(this.labelStaffName);
-            base.Controls.Add(this.label5);
-            base.Controls.Add(this.btnMenuItem5);
-            base.Controls.Add(this.label4);
-            base.Controls.Add(this.btnMenuItem4);
-            base.Controls.Add(this.label3);
-            base.Controls.Add(this.btnMenuItem3);
-            base.Controls.Add(this.label2);
-            base.Controls.Add(this.label1);
-            base.Controls.Add(this.btnMenuItem2);
-            base.Controls.Add(this.panel1);
-            base.Controls.Add(this.btnMenuItem1);
+            this.AutoScaleDimensions = new SizeF(96f, 96f);
+            this.AutoScaleMode = AutoScaleMode.Dpi;
+            this.BackColor = Color.DarkGray;
+            this.ClientSize = new Size(240, 320);
+            this.ControlBox = false;
+            this.Controls.Add(this.labelPrinter);
+            this.Controls.Add(this.label6);
+            this.Controls.Add(this.labelStaffCompany);
+            this.Controls.Add(this.label7);
+            this.Controls.Add(this.labelStaffName);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.btnMenuItem5);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.btnMenuItem4);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.btnMenuItem3);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.btnMenuItem2);
+            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.btnMenuItem1);
             this.ForeColor = SystemColors.ControlLight;
-            base.FormBorderStyle = FormBorderStyle.None;
-            base.KeyPreview = true;
-            base.MaximizeBox = false;
-            base.MinimizeBox = false;
-            base.Name = "FormMenuSales";
-            base.Load += new EventHandler(this.FormMenu_Load);
-            base.Closed += new EventHandler(this.FormMenu_Closed);
-            base.Closing += new System.ComponentModel.CancelEventHandler(this.FormMenuSales_Closing);
-            base.KeyPress += new KeyPressEventHandler(this.FormSystem_KeyPress);
-            base.KeyDown += new KeyEventHandler(this.FormSystem_KeyDown);
+            this.FormBorderStyle = FormBorderStyle.None;
+            this.KeyPreview = true;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "FormMenuSales";
+            this.Load += new EventHandler(this.FormMenu_Load);
+            this.Closed += new EventHandler(this.FormMenu_Closed);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.FormMenuSales_Closing);
+            this.KeyPress += new KeyPressEventHandler(this.FormSystem_KeyPress);
+            this.KeyDown += new KeyEventHandler(this.FormSystem_KeyDown);
             this.panel1.ResumeLayout(false);
-            base.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
     }
 }
