@@ -73,7 +73,7 @@ namespace PeldaLor
       this.labelItemNoOrDesc.Text = Defines.GetFirstColDisplayName(fSalesItemFirstColDisplay);
       // For Secondary search.
       this.fSecondarySearchField = (Defines.SecondarySearchField)
-        IniFile.GetSetting("General", "SecondarySearchField", 0); ;
+        IniFile.GetSetting("General", "SecondarySearchField", 0);
 
       // Create CurrSalesTxn
       CurrSalesTxn = new SalesTransaction();
@@ -186,7 +186,7 @@ namespace PeldaLor
     #region Form Event Functions
     private void FormSale_Load(object sender, EventArgs e)
     {
-      DataRow DataRec;
+      DataRow DownloadParamsRec;
 
       lanveTraDownloadCEDB = new LanveTraDownloadCEDB(@"\Backup\BLData\", "LanveTra_Download.sdf", "<database-password>");
       // Check the ARDownload database is open
@@ -195,12 +195,12 @@ namespace PeldaLor
         Close();
         return;
       } // if
-      DataRec = lanveTraDownloadCEDB.GetParamsRec();
+      DownloadParamsRec = lanveTraDownloadCEDB.GetParamsRec();
 
       // Create (if required) then open the transactiondatabase
       lanveTraSalesCEDB = new LanveTraSalesCEDB(@"\Backup\BLData\", "LanveTra_Sales.sdf", "<database-password>");
       // Check the LanveTra database has opened or created.
-      if (!lanveTraSalesCEDB.OpenOrCreateAndOpenDatabase(DataRec))
+      if (!lanveTraSalesCEDB.OpenOrCreateAndOpenDatabase(DownloadParamsRec))
       {
         lanveTraDownloadCEDB.Close();
         Close();
@@ -211,7 +211,7 @@ namespace PeldaLor
       // The sales database must belong to the same company file as the download database. On a
       // mismatch the form always closes, and the sales file is deleted only if the user answers
       // Yes.
-      if ((Guid)SalesParamsRec["Params_CompanyFileUID"] != (Guid)DataRec["Params_CompanyFileUID"])
+      if ((Guid)SalesParamsRec["Params_CompanyFileUID"] != (Guid)DownloadParamsRec["Params_CompanyFileUID"])
       {
         // Different UIDs means different company files. The database is not valid for this transaction type.
         DialogResult Res = MessageBox.Show("Data exists for a different company file\r\n(" +
@@ -493,7 +493,7 @@ namespace PeldaLor
     {
       // Initialzie strings
       string ItemNumber, TaxCode, Description;
-      decimal LookupPrice, MarkUpOrDiscnt, TaxRate, SellingPrice, DiscPercent;
+      decimal UnitPriceEx, UnitPriceInc, TaxRate, DiscPercent;
       Guid TaxCodeUID;
       string JobNb = "";
       string JobName = "";
@@ -508,9 +508,9 @@ namespace PeldaLor
       // Get Job Nb and Name
       lanveTraDownloadCEDB.GetJobNumberAndName(this.fJobUID, out JobNb, out JobName);
 
-      // Get the price and discount of $/% depending on quantity and price level
+      // Get the unit prices ex and inc tax depending on quantity and price level
       if (!lanveTraDownloadCEDB.GetFileUnitPricesByPriceLevelAndQuantity(lanveTraDownloadCEDB.CurrItemUID, fCustItemPriceLevel, Quantity,
-        out LookupPrice, out MarkUpOrDiscnt))
+        out UnitPriceEx, out UnitPriceInc))
       { return (false); }
 
       // Get Item Number and description
@@ -521,7 +521,7 @@ namespace PeldaLor
       String Barcode = lanveTraDownloadCEDB.CurrItemBarcode;
 
       CurrSalesTxn.AddItemRecord(lanveTraDownloadCEDB.CurrItemUID, ItemNumber, Barcode,
-        Quantity, LookupPrice, MarkUpOrDiscnt, DiscPercent,
+        Quantity, UnitPriceEx, UnitPriceInc, DiscPercent,
         fJobUID, JobNb, TaxCodeUID, TaxCode, TaxRate, Description);
       return (true);
     } // AddItemRecordToTxn
@@ -764,8 +764,8 @@ namespace PeldaLor
         frmSelJobs.Dispose();
         return (false);
       } // if
-      JobUID = (Guid)frmSelJobs.SearchResultGuid;
-      JobNumber = (string)(frmSelJobs.SearchResultNumber);
+      JobUID = frmSelJobs.SearchResultGuid;
+      JobNumber = frmSelJobs.SearchResultNumber;
       frmSelJobs.Dispose();
       return (true);
     } // SelectJob
