@@ -1020,9 +1020,9 @@ namespace PeldaLor
             if (NbRecsFound > 1) {
                 BLSound LSound = new BLSound("Question.wav");
                 LSound.Play();
-                FormSelectFromDuplicates FormGetStr = new FormSelectFromDuplicates(EnqPLUFile, NbRecsFound);
-                FormGetStr.ShowDialog();
-                FormGetStr.Dispose();
+                FormSelectFromDuplicates FormChoose = new FormSelectFromDuplicates(EnqPLUFile, NbRecsFound);
+                FormChoose.ShowDialog();
+                FormChoose.Dispose();
             }
             else {
                 EnqPLUFile.ReadItemRecord(0);

@@ -185,27 +185,27 @@ namespace PeldaLor
 
 		private void DoMenuItem1()
 		{
-			RenroVik.FormMenuInventory fdc = new RenroVik.FormMenuInventory();
-			fdc.ShowDialog();
-			fdc.Dispose();
+			RenroVik.FormMenuInventory theForm = new RenroVik.FormMenuInventory();
+			theForm.ShowDialog();
+			theForm.Dispose();
 
 			DeviceSpecific.KeyboardAlphaModeOff();
 		}
 
 		private void DoMenuItem2()
 		{
-			FormMenuSales fdc = new FormMenuSales();
-			fdc.ShowDialog();
-			fdc.Dispose();
+			FormMenuSales theForm = new FormMenuSales();
+			theForm.ShowDialog();
+			theForm.Dispose();
 
 			DeviceSpecific.KeyboardAlphaModeOff();
 		}
 
 		private void DoMenuItem3()
 		{
-			RenroVik.FormMenuSystem fdc = new RenroVik.FormMenuSystem();
-			fdc.ShowDialog();
-			fdc.Dispose();
+			RenroVik.FormMenuSystem theForm = new RenroVik.FormMenuSystem();
+			theForm.ShowDialog();
+			theForm.Dispose();
 
 			DeviceSpecific.KeyboardAlphaModeOff();
 		}

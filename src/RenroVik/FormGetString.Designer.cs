@@ -145,7 +145,7 @@ namespace RenroVik
             this.Text = "Options";
             this.Closed += new System.EventHandler(this.FormGetString_Closed);
             this.Load += new System.EventHandler(this.FormGetString_Load);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormOptions_KeyDown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormGetString_KeyDown);
             this.panel1.ResumeLayout(false);
             this.ResumeLayout(false);
 

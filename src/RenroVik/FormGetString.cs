@@ -121,7 +121,7 @@ namespace RenroVik
         /// Works form-wide because KeyPreview is on. Enter pressed in the text box may therefore
         /// reach DoOK from both this handler and textBoxNew_KeyDown.
         /// </summary>
-        private void FormOptions_KeyDown(object sender, KeyEventArgs e)
+        private void FormGetString_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter)
             {

@@ -243,9 +243,9 @@ namespace RenroVik
 		private void DoMenuItem1()
 		{
 
-			PeldaLor.FormStocktake fdc = new PeldaLor.FormStocktake(Defines.Func.Stocktake);
-			fdc.ShowDialog();
-			fdc.Dispose();
+			PeldaLor.FormStocktake theForm = new PeldaLor.FormStocktake(Defines.Func.Stocktake);
+			theForm.ShowDialog();
+			theForm.Dispose();
 
 			// The keypad is put back out of alpha mode after the child screen closes, because the
 			// digit shortcuts below match on the typed characters '1' to '4'.
@@ -255,9 +255,9 @@ namespace RenroVik
 		private void DoMenuItem2()
 		{
 
-			PeldaLor.FormStocktake fdc = new PeldaLor.FormStocktake(Defines.Func.Labels );
-			fdc.ShowDialog();
-			fdc.Dispose();
+			PeldaLor.FormStocktake theForm = new PeldaLor.FormStocktake(Defines.Func.Labels );
+			theForm.ShowDialog();
+			theForm.Dispose();
 
 			DeviceSpecific.KeyboardAlphaModeOff();
 		}
@@ -265,9 +265,9 @@ namespace RenroVik
 		private void DoMenuItem3()
 		{
 
-			PeldaLor.FormStocktake fdc = new PeldaLor.FormStocktake(Defines.Func.AdjustInventory);
-			fdc.ShowDialog();
-			fdc.Dispose();
+			PeldaLor.FormStocktake theForm = new PeldaLor.FormStocktake(Defines.Func.AdjustInventory);
+			theForm.ShowDialog();
+			theForm.Dispose();
 
 			DeviceSpecific.KeyboardAlphaModeOff();
 		}
@@ -275,9 +275,9 @@ namespace RenroVik
 		private void DoMenuItem4()
 		{
 
-			PeldaLor.FormStocktake fdc = new PeldaLor.FormStocktake(Defines.Func.ReceiveItems);
-			fdc.ShowDialog();
-			fdc.Dispose();
+			PeldaLor.FormStocktake theForm = new PeldaLor.FormStocktake(Defines.Func.ReceiveItems);
+			theForm.ShowDialog();
+			theForm.Dispose();
 
 			DeviceSpecific.KeyboardAlphaModeOff();
 		}

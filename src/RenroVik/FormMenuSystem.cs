@@ -317,12 +317,12 @@ namespace RenroVik
 			theForm.Dispose();   //Clean up that memory !!
 			DeviceSpecific.KeyboardAlphaModeOff();  //Because we got the scanner involved, we just turned it back on. Turn it off again.
 
-            BLXMLIniFile t = new BLXMLIniFile(@"\Backup\BLData\", "PeldaLor");
+            BLXMLIniFile IniFile = new BLXMLIniFile(@"\Backup\BLData\", "PeldaLor");
             
             // Reads the saved option after the options dialog closes, so the printer radio follows
             // whatever the user just chose. If the setting is missing, the default false switches
             // the radio off.
-            if (t.GetSetting("General","UseBluetoothPrinter",false))
+            if (IniFile.GetSetting("General","UseBluetoothPrinter",false))
             {
                 BLBTPrinterMDA.RadioOn();
             }
@@ -488,14 +488,12 @@ namespace RenroVik
 		/// </summary>
 		private void btnMenuItem1_GotFocus(object sender, System.EventArgs e)
 		{
-			Button LBC = ((Button)sender);
-			LBC.ForeColor = Color.Blue;
+			((Button)sender).ForeColor = Color.Blue;
 		}
 
 		private void btnMenuItem1_LostFocus(object sender, System.EventArgs e)
 		{
-			Button LBC = ((Button)sender);
-			LBC.ForeColor = SystemColors.ControlText;
+			((Button)sender).ForeColor = SystemColors.ControlText;
 		}
 
 		/// <summary>
