@@ -8,7 +8,7 @@ using System.Windows.Forms;
 /// </summary>
 public static class BLBTPrinterMDA
 {
-    static datalogic.bluetooth.Bluetooth btObject1;
+    static datalogic.bluetooth.Bluetooth btObject;
 
     public static string bluetoothDeviceAddr = "";
     public static string BluetoothDeviceAddr
@@ -20,24 +20,24 @@ public static class BLBTPrinterMDA
     public static void Load()
     {
         //Load the Bluetooth needed stuff
-        btObject1 = new datalogic.bluetooth.Bluetooth();
+        btObject = new datalogic.bluetooth.Bluetooth();
     }
     public static void Unload()
     {
-        btObject1.Dispose();
+        btObject.Dispose();
     }
     public static void RadioOn()
     {
-        btObject1.RadioOn();
+        btObject.RadioOn();
     }
     public static void RadioOff()
     {
-        btObject1.RadioOff();
+        btObject.RadioOff();
     }
     public static bool Connect(int Retries, bool ShowConnectionError)
     {
         //Attempt to connect to device
-        foreach (Microsoft.WindowsMobile.SharedSource.Bluetooth.BluetoothDevice j in btObject1.DiscoveredDevices)
+        foreach (Microsoft.WindowsMobile.SharedSource.Bluetooth.BluetoothDevice Device in btObject.DiscoveredDevices)
         {
             // This check sits inside the loop, so it only fires when at least one device has been
             // discovered.
@@ -49,17 +49,16 @@ public static class BLBTPrinterMDA
 
             // Reads the 8-byte device address as a UInt64 so it can be compared with
             // BluetoothDeviceAddr, which is parsed as a decimal number.
-            ulong szDeviceAddress = BitConverter.ToUInt64(j.Address, 0);
+            ulong DeviceAddress = BitConverter.ToUInt64(Device.Address, 0);
 
-            if (szDeviceAddress == System.Convert.ToUInt64(BluetoothDeviceAddr))
+            if (DeviceAddress == System.Convert.ToUInt64(BluetoothDeviceAddr))
             {
 
-                ulong ulIdDevice = szDeviceAddress;
                 // Retries counts extra attempts, so 0 means one try and 3 means four. Each failure
                 // waits one second and pumps messages to keep the UI responsive.
                 for (int i = 0; i <= Retries; i++)
                 {
-                    if (btObject1.CreateVirtualPort("COM", 4, ulIdDevice, true))
+                    if (btObject.CreateVirtualPort("COM", 4, DeviceAddress, true))
                     {
                         return true;        //Connected
                     }
@@ -83,7 +82,7 @@ public static class BLBTPrinterMDA
         //Disconnect from the physical device
         for (int i = 0; i <= Retries; i++)
         {
-            if (btObject1.removeVirtualPort())
+            if (btObject.removeVirtualPort())
             {
                 return true;        //Disconnected
             }
@@ -110,7 +109,7 @@ public static class BLBTPrinterMDA
 
         // Success means the returned count equals the string length. A short write asks the user
         // whether to retry, then reconnects and resends the whole string.
-        while ((btObject1.WriteTextToSerialPort(DataToSend) != DataToSend.Length))
+        while ((btObject.WriteTextToSerialPort(DataToSend) != DataToSend.Length))
         {
             //If BlueTooth cable disconnected, 
             //sets ret to 0,even if we want to write something

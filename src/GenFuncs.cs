@@ -172,7 +172,7 @@ public static class GenFuncs
         // and dwProcMemInPhys receives the virtual available. The labels below follow this
         // argument order.
         GetGlobalMemoryStatus(ref dwMemInPhys, ref dwProcMemAvail, ref dwLoadPct, ref dwProcMemInPhys);
-        float Total = (float)dwMemInPhys / (1024.0f * 1024.0f);
+        float Total = dwMemInPhys / (1024.0f * 1024.0f);
         float Used = Total - ((float)(dwProcMemAvail) / (1024 * 1024));
         // Example: 64 MB total with 16 MB available gives Used 48 and Prcnt 75.
         int Prcnt = (int)((Used / Total) * 100.0);
@@ -239,7 +239,7 @@ public static class GenFuncs
         if(StripLeadingZeros && IsStringNumeric(BarcodeIn))
         {
 
-            BarcodeIn = (BarcodeIn).TrimStart(new Char[] { '0' });
+            BarcodeIn = BarcodeIn.TrimStart(new Char[] { '0' });
         
         }
 

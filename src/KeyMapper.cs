@@ -26,7 +26,7 @@ using System.Runtime.InteropServices;
         {
             if (ThePressedKey == System.Windows.Forms.Keys.F1)
             {
-                PressKey((byte)0x6E);
+                PressKey(0x6E);
                 return true;
             }
             return false;
@@ -41,7 +41,7 @@ using System.Runtime.InteropServices;
             {
                 if (AllowMinus)
                 {
-                    PressKey((byte)0xBD);
+                    PressKey(0xBD);
                     return true;
                 }
             }

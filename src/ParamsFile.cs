@@ -34,7 +34,7 @@ public class ParamsFile {
 		fsParams = File.Open(ParamsFilename,FileMode.Open,FileAccess.ReadWrite);
 		// Integer division drops any trailing partial record, so a 400-byte file holds two whole
 		// records.
-		RecordCount = fsParams.Length / (long)PARAMSRECLEN;
+		RecordCount = fsParams.Length / PARAMSRECLEN;
 		if(RecordCount <= 0) {
 		    fsParams.Close();
 		    MessageBox.Show("Params File is Empty","Error",MessageBoxButtons.OK,MessageBoxIcon.Exclamation,MessageBoxDefaultButton.Button1);
@@ -112,7 +112,7 @@ public class ParamsFile {
 	    fsParams.Seek(RecordNb * PARAMSRECLEN,SeekOrigin.Begin);
 	    fsParams.Write(data,0,PARAMSRECLEN);
 	    // The count is recomputed so that an append past the end raises RecordCount.
-	    RecordCount = fsParams.Length / (long)PARAMSRECLEN;
+	    RecordCount = fsParams.Length / PARAMSRECLEN;
 	    return true;
 	}
 	catch(Exception e) {

@@ -42,8 +42,7 @@ namespace PeldaLor
         }
         private string GetConnectionString()
         {
-            string ConnectionStringStr = string.Format("Data Source={0};PWD={1};Persist Security Info=False;", GetLanveTraUploadDBPathAndFilename, this.databasePassword); ;
-            return ConnectionStringStr;
+            return string.Format("Data Source={0};PWD={1};Persist Security Info=False;", GetLanveTraUploadDBPathAndFilename, this.databasePassword);
         }
         /// <summary>
         /// Opens and closes a separate connection only to prove that the path and password work.
@@ -320,7 +319,6 @@ namespace PeldaLor
         /// </summary>
         public bool OpenOrCreateAndOpenDatabase(DataRow DownloadParamsRec)
         {
-            bool RetBool;
             if (File.Exists(GetLanveTraUploadDBPathAndFilename) == false)
             {
                 if (CreateDatabase(DownloadParamsRec) == false)
@@ -329,8 +327,7 @@ namespace PeldaLor
                 }
             }
 
-            RetBool = Open();
-            return RetBool;
+            return Open();
         }
 
         /// <summary>
@@ -340,7 +337,6 @@ namespace PeldaLor
         public bool GetUsedTxnIDs(out List<string> usedTxnIDList)
         {
             usedTxnIDList = new List<string>();
-            usedTxnIDList.Clear();
 
             DataSet Ds = new DataSet();
             string sqlQueryString;
@@ -564,8 +560,7 @@ namespace PeldaLor
                 {
                     return 0;
                 }
-                int RecCount = Convert.ToInt32(result);
-                return RecCount;
+                return Convert.ToInt32(result);
             }
             catch (SqlCeException SQLCE_Exception)
             {

@@ -73,28 +73,28 @@ namespace RenroVik
         {
             // Remove stuff to get just the identifier
             int Index;
-            string temp = Filename;
+            string Identifier = Filename;
             // Only the first occurrence of each part is removed. For example,
             // "\Backup\BrataNia\LanveTra_ReceiveItems_42.sdf" gives "42".
-            Index = temp.IndexOf(Path);
+            Index = Identifier.IndexOf(Path);
             
             if (Index >= 0)
             {
-                temp = temp.Remove(Index, Path.Length);
+                Identifier = Identifier.Remove(Index, Path.Length);
             }
 
-            Index = temp.IndexOf(Prefix);
+            Index = Identifier.IndexOf(Prefix);
             if (Index >= 0)
             {
-                temp = temp.Remove(Index, Prefix.Length);
+                Identifier = Identifier.Remove(Index, Prefix.Length);
             }
 
-            Index = temp.IndexOf(Suffix);
+            Index = Identifier.IndexOf(Suffix);
             if (Index >= 0)
             {
-                temp = temp.Remove(Index, Suffix.Length);
+                Identifier = Identifier.Remove(Index, Suffix.Length);
             }
-            return temp;
+            return Identifier;
         }
 
 
