@@ -167,23 +167,20 @@ public static class GenFuncs
     }
     public static void ShowMemInfo()
     {
-        uint dwProcMemAvail = 0, dwMemInPhys = 0, dwLoadPct = 0, dwProcMemInPhys = 0;
-        // The local names do not match the out parameters. dwLoadPct receives the virtual total
-        // and dwProcMemInPhys receives the virtual available. The labels below follow this
-        // argument order.
-        GetGlobalMemoryStatus(ref dwMemInPhys, ref dwProcMemAvail, ref dwLoadPct, ref dwProcMemInPhys);
-        float Total = dwMemInPhys / (1024.0f * 1024.0f);
-        float Used = Total - ((float)(dwProcMemAvail) / (1024 * 1024));
+        uint dwAvail = 0, dwTotal = 0, dwProcTotal = 0, dwProcAvail = 0;
+        GetGlobalMemoryStatus(ref dwTotal, ref dwAvail, ref dwProcTotal, ref dwProcAvail);
+        float Total = dwTotal / (1024.0f * 1024.0f);
+        float Used = Total - ((float)(dwAvail) / (1024 * 1024));
         // Example: 64 MB total with 16 MB available gives Used 48 and Prcnt 75.
         int Prcnt = (int)((Used / Total) * 100.0);
 
         System.Text.StringBuilder mesg = new System.Text.StringBuilder();
 
 
-          mesg.Append("\n Total RAM : " + dwMemInPhys.ToString());
-          mesg.Append("\n Avail RAM : " + dwProcMemAvail.ToString());
-          mesg.Append("\n ProcTotRAM: " + dwLoadPct.ToString());
-          mesg.Append("\n ProcAvlRAM: " + dwProcMemInPhys.ToString());
+          mesg.Append("\n Total RAM : " + dwTotal.ToString());
+          mesg.Append("\n Avail RAM : " + dwAvail.ToString());
+          mesg.Append("\n ProcTotRAM: " + dwProcTotal.ToString());
+          mesg.Append("\n ProcAvlRAM: " + dwProcAvail.ToString());
           mesg.Append("\n Tot MB    : " + Total.ToString());
           mesg.Append("\n Used MB   : " + Used.ToString());
           mesg.Append("\n Prcnt Used: " + Prcnt.ToString());
