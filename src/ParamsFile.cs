@@ -74,10 +74,9 @@ public class ParamsFile {
 	    fsParams.Seek(RecordNb * PARAMSRECLEN,SeekOrigin.Begin);
 	    fsParams.Read(data,0,PARAMSRECLEN);
 	    ParamsRecStr = enc.GetString(data,0,PARAMSRECLEN);
-	    // Repeating '|' in the array splits the same as a single '|'. Trim strips the column
-	    // padding. A record with fewer than seven bars throws on indexing, and the catch below
-	    // reports it.
-	    string[] Split = ParamsRecStr.Split(new Char[] {'|', '|','|','|','|','|','|'});
+	    // Trim strips the column padding. A record with fewer than seven bars throws on indexing,
+	    // and the catch below reports it.
+	    string[] Split = ParamsRecStr.Split(new Char[] {'|'});
 	    CurrParamsRec.UserFieldName1 = Split[0].Trim();
 	    CurrParamsRec.UserFieldName2 = Split[1].Trim();
 	    CurrParamsRec.UserFieldName3 = Split[2].Trim();
@@ -100,7 +99,7 @@ public class ParamsFile {
 	try {
 	    
 	    Encoding enc = Encoding.ASCII;
-	    byte[] data = new byte[PARAMSRECLEN];
+	    byte[] data;
 	    // Each caption is right-aligned in a 20-character column. Longer captions are not cut, and
 	    // only the first PARAMSRECLEN bytes are written.
 	    ParamsRecStr = String.Format("{0,20}|{1,20}|{2,20}|{3,20}|{4,20}|{5,20}|{6,20}|{7,20}|\r\n",
